@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so it carries neither state nor behaviour.
+/// </summary>
+public class BulletsController {
+
+}

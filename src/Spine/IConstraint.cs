@@ -1,0 +1,10 @@
+namespace Spine
+{
+    /// <summary>
+    /// Extends IUpdatable, so implementers must also provide Update().
+    /// </summary>
+    public interface IConstraint : IUpdatable
+    {
+        int Order { get; }
+    }
+}

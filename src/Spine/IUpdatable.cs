@@ -1,0 +1,10 @@
+namespace Spine
+{
+    /// <summary>
+    /// A single parameterless update hook, also inherited by IConstraint.
+    /// </summary>
+    public interface IUpdatable
+    {
+        void Update();
+    }
+}

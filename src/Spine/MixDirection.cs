@@ -1,0 +1,11 @@
+namespace Spine
+{
+    /// <summary>
+    /// In is 0 and the default; Out is 1.
+    /// </summary>
+    public enum MixDirection
+    {
+        In,
+        Out
+    }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+//石头管理者
+public class StonesManager : MonoBehaviour {
+}

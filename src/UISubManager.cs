@@ -1,0 +1,182 @@
+using UnityEngine;
+using System.Collections.Generic;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+/// <summary>
+/// Handles a widget ending in _C. It registers in its panel like an _N widget and also indexes its
+/// own _S descendants. Those descendants are reached only through GetChildWightObj, not through
+/// UIManager.
+/// </summary>
+public class UISubManager : MonoBehaviour
+{
+	private Dictionary<string, GameObject> weights;
+
+	private void Awake()
+	{
+		UIBase  componentInParent = base.transform.GetComponentInParent<UIBase>();
+		UIManager.instance.RegistUIWeight(componentInParent.name, base.transform.name, base.gameObject);
+
+		weights = new Dictionary<string, GameObject>();
+
+		// Only active descendants are found, including this object. An _S name that repeats
+		// anywhere below makes Add throw.
+		Transform[] componentsInChildren = base.transform.GetComponentsInChildren<Transform>();
+
+		for(int i = 0; i < componentsInChildren.Length; i++)
+		{
+			if(componentsInChildren[i].name.EndsWith("_S"))
+			{
+				weights.Add(componentsInChildren[i].name, componentsInChildren[i].gameObject);
+			}
+		}
+	}
+
+	public GameObject GetChildWightObj(string weightName)
+	{
+		if(weights.ContainsKey(weightName))
+		{
+			return weights[weightName];
+		}
+		return null;
+	}
+
+	private void OnDestroy()
+	{
+		if(weights != null)
+		{
+			weights.Clear();
+			weights = null;
+		}
+	}
+
+	public  void AddButtonListener(string weightName, UnityEngine.Events.UnityAction action)
+	{
+		GameObject weightObject = GetChildWightObj(weightName);
+		// weightName must name an _S descendant that was found in Awake.
+		Button component = weightObject.GetComponent<Button>();
+		if ((bool)component)
+		{
+			component.onClick.AddListener(action);
+		}
+	}
+
+	public  void AddSliderValueChangeListener(string weightName, UnityEngine.Events.UnityAction<float> action)
+	{
+		GameObject weightObject = GetChildWightObj(weightName);
+		Slider component = weightObject.GetComponent<Slider>();
+		if ((bool)component)
+		{
+			component.onValueChanged.AddListener(action);
+		}
+	}
+
+	/// <summary>
+	/// Unlike the two listener methods above, this method and the members below act on the _C
+	/// object itself, not on an _S child.
+	/// </summary>
+	public  void AddInputFieldEndEditListener(UnityEngine.Events.UnityAction<string> action)
+	{
+		InputField component = base.transform.GetComponent<InputField>();
+		if ((bool)component)
+		{
+			component.onEndEdit.AddListener(action);
+		}
+	}
+
+	public  void AddInputFielValueChangedEditListener(UnityEngine.Events.UnityAction<string> action)
+	{
+		InputField component = base.transform.GetComponent<InputField>();
+		if ((bool)component)
+		{
+			component.onValueChanged.AddListener(action);
+		}
+	}
+
+	public  void ChangeTextContent(string textToChange)
+	{
+		Text component = base.transform.GetComponent<Text>();
+		if ((bool)component)
+		{
+			component.text = textToChange;
+		}
+	}
+
+	public  void ChangeImage(Sprite sprite)
+	{
+		Image component = base.transform.GetComponent<Image>();
+		if ((bool)component)
+		{
+			component.sprite = sprite;
+		}
+	}
+
+	public  void SetOrder(int order)
+	{
+		transform.SetSiblingIndex(order);
+	}
+
+	public  int GetOrder()
+	{
+		return transform.GetSiblingIndex();
+	}
+
+	public  void SetTopestOrder()
+	{
+		// The first sibling draws beneath its later siblings in Unity UI, and the last sibling
+		// draws on top.
+		transform.SetAsFirstSibling();
+	}
+
+	public  void SetLowstOrder()
+	{
+		transform.SetAsLastSibling();
+	}
+
+	public  void AddDragInterface(UnityAction<BaseEventData> action)
+	{
+		// Each call appends another entry to the shared EventTrigger, so a repeated action fires
+		// once for each registration.
+		EventTrigger eventTrigger = gameObject.GetComponent<EventTrigger>();
+		if (eventTrigger == null)
+		{
+			eventTrigger = gameObject.AddComponent<EventTrigger>();
+		}
+		EventTrigger.Entry entry = new EventTrigger.Entry();
+		entry.eventID = EventTriggerType.Drag;
+		entry.callback = new EventTrigger.TriggerEvent();
+		entry.callback.AddListener(action);
+
+		eventTrigger.triggers.Add(entry);
+	}
+
+	public  void AddBeginDragInterface(UnityAction<BaseEventData> action)
+	{
+		EventTrigger eventTrigger = gameObject.GetComponent<EventTrigger>();
+		if (eventTrigger == null)
+		{
+			eventTrigger = gameObject.AddComponent<EventTrigger>();
+		}
+		EventTrigger.Entry entry = new EventTrigger.Entry();
+		entry.eventID = EventTriggerType.BeginDrag;
+		entry.callback = new EventTrigger.TriggerEvent();
+		entry.callback.AddListener(action);
+
+		eventTrigger.triggers.Add(entry);
+	}
+
+	public  void AddPointClickInterface(UnityAction<BaseEventData> action)
+	{
+		EventTrigger eventTrigger = gameObject.GetComponent<EventTrigger>();
+		if (eventTrigger == null)
+		{
+			eventTrigger = gameObject.AddComponent<EventTrigger>();
+		}
+		EventTrigger.Entry entry = new EventTrigger.Entry();
+		entry.eventID = EventTriggerType.PointerClick;
+		entry.callback = new EventTrigger.TriggerEvent();
+		entry.callback.AddListener(action);
+
+		eventTrigger.triggers.Add(entry);
+	}
+}

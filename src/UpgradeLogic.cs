@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class UpgradeLogic
+{
+
+    private UpgradeModel upgradeModel;
+    private UpgradeCtr transform;
+
+    public UpgradeLogic(UpgradeModel upgradeModelToSet,UpgradeCtr transformToSet) {
+        upgradeModel = upgradeModelToSet;
+        transform = transformToSet;
+        // Orders are read once, at construction. Later changes to button order are not seen.
+        upgradeModel.SetInitBtnOrder(GetInitBtnOrders());
+    }
+
+    public int[] GetInitBtnOrders() {
+        // Slot order is speed, damage, online, offline, matching UpgradeModel.SetInitBtnOrder.
+        int[] array=new int[4];
+        array[0] = transform.GetOrder("Button_SpeedUp_N");
+        array[1] = transform.GetOrder("Button_DamageUp_N");
+        array[2] = transform.GetOrder("Button_OnLineDegreenUp_N");
+        array[3] = transform.GetOrder("Button_OffLineDegreenUp_N");
+
+        return array;
+    }
+
+    public void OnSpeedUpClick() {
+        
+    }
+
+    public void OnDamageUpClick() {
+        
+    }
+
+    public void OnOnLineDegreenUpClick()
+    {
+        
+    }
+
+    public void OnOffLineDegreenUpClick()
+    {
+         
+    }
+
+    public void UpdateUpgradePanel() {
+
+    }
+
+    public void OnDrag(BaseEventData eventData) {
+        // The cast assumes a pointer event. Any other event data throws InvalidCastException.
+        PointerEventData ptdata = (PointerEventData)eventData;
+        // Places the controller's object at the pointer's screen position.
+        transform.transform.position = ptdata.position;
+    }
+
+   
+
+}
