@@ -56,5 +56,10 @@ public enum EGameState
     /// <summary>
     /// 10.延时
     /// </summary>
-    Delay = 10
+    Delay = 10,
+
+    /// <summary>
+    /// 11.匹配中
+    /// </summary>
+    GameMatching = 11
 }

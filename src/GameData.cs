@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Fields without an initializer, carCost included, start at 0. Rates, coefficients, level count,
-/// unlocked theme and switches start at 1. The vibration and sound switches are ints, not bools.
+/// Fields without an initializer start at 0. carCost, rates, coefficients, level count, unlocked
+/// theme and switches start at 1. The vibration and sound switches are ints, not bools.
 /// Three bullets per second is one bullet every 1/3 s, about 0.33 s.
 /// </summary>
 public class GameData 
@@ -36,7 +36,7 @@ public class GameData
     /// </summary>
     private int durationMinutes;
 
-    private int carCost;
+    private int carCost = 1;
 
     /// <summary>
     /// 每秒子弹数
@@ -91,4 +91,118 @@ public class GameData
     /// 已解锁主题
     /// </summary>
     private int unLockedThemIndex = 1;
+
+    public int CurrentLevelIndex
+    {
+        get { return currentLevelIndex; }
+        set { currentLevelIndex = value; }
+    }
+
+    public int PlayerCoinNumber
+    {
+        get { return playerCoinNumber; }
+        set { playerCoinNumber = value; }
+    }
+
+    public int BestScore
+    {
+        get { return bestScore; }
+        set { bestScore = value; }
+    }
+
+    public int CurreltLvDieNumber
+    {
+        get { return curreltLvDieNumber; }
+        set { curreltLvDieNumber = value; }
+    }
+
+    public int CarIndex
+    {
+        get { return carIndex; }
+        set { carIndex = value; }
+    }
+
+    public int BackThemsIndex
+    {
+        get { return backThemsIndex; }
+        set { backThemsIndex = value; }
+    }
+
+    public int CarCost
+    {
+        get { return carCost; }
+        set { carCost = value; }
+    }
+
+    public int BulletNumberPerSecond
+    {
+        get { return bulletNumberPerSecond; }
+        set { bulletNumberPerSecond = value; }
+    }
+
+    public float BulletDamage
+    {
+        get { return bulletDamage; }
+        set { bulletDamage = value; }
+    }
+
+    public float OnLineCoinGainDegreen
+    {
+        get { return onLineCoinGainDegreen; }
+        set { onLineCoinGainDegreen = value; }
+    }
+
+    public float OffLineCoinGainDegreen
+    {
+        get { return offLineCoinGainDegreen; }
+        set { offLineCoinGainDegreen = value; }
+    }
+
+    public int TotalLevel
+    {
+        get { return totalLevel; }
+        set { totalLevel = value; }
+    }
+
+    public int SpeedUpCoser
+    {
+        get { return speedUpCoser; }
+        set { speedUpCoser = value; }
+    }
+
+    public int DamageUpCoser
+    {
+        get { return damageUpCoser; }
+        set { damageUpCoser = value; }
+    }
+
+    public int OnLineUpCoser
+    {
+        get { return onLineUpCoser; }
+        set { onLineUpCoser = value; }
+    }
+
+    public int OffLineUpCoser
+    {
+        get { return offLineUpCoser; }
+        set { offLineUpCoser = value; }
+    }
+
+    public int UseVebrating
+    {
+        get { return useVebrating; }
+        set { useVebrating = value; }
+    }
+
+    public int SoundOn
+    {
+        get { return soundOn; }
+        set { soundOn = value; }
+    }
+
+    public int UnLockedThemIndex
+    {
+        get { return unLockedThemIndex; }
+        set { unLockedThemIndex = value; }
+    }
 }

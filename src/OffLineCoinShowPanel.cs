@@ -38,10 +38,9 @@ public class OffLineCoinShowPanel : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // The finish and close events both go to DoubleAdFinished, so closing the ad early also
-        // pays double. DoubleAdClosed is never subscribed.
+        // Finishing the ad pays double; closing it only hides the double button.
         AndroidCallHelper._instance.mRewardAdFinishEvent += DoubleAdFinished;
-        AndroidCallHelper._instance.mRewardAdCloseEvent += DoubleAdFinished;
+        AndroidCallHelper._instance.mRewardAdCloseEvent += DoubleAdClosed;
     }
 	
     /// <summary>

@@ -26,21 +26,31 @@ public class UpgradeLogic
     }
 
     public void OnSpeedUpClick() {
-        
+        if (GamePoorManager._instance.CouldPay(GamePoorManager._instance.SpeedUpCoser)) {
+            GamePoorManager._instance.SpeedUp(true);
+        }
     }
 
     public void OnDamageUpClick() {
-        
+        if (GamePoorManager._instance.CouldPay(GamePoorManager._instance.DamageUpCoser)) {
+            GamePoorManager._instance.DamageUp(true);
+        }
     }
 
     public void OnOnLineDegreenUpClick()
     {
-        
+        if (GamePoorManager._instance.CouldPay(GamePoorManager._instance.OnLineUpCoser))
+        {
+            GamePoorManager._instance.OnLineCoinGainUp(true);
+        }
     }
 
     public void OnOffLineDegreenUpClick()
     {
-         
+        if (GamePoorManager._instance.CouldPay(GamePoorManager._instance.OffLineUpCoser))
+        {
+            GamePoorManager._instance.OffLineCoinGainUp(true);
+        }
     }
 
     public void UpdateUpgradePanel() {

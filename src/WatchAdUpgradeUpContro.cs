@@ -46,6 +46,7 @@ public class WatchAdUpgradeUpContro : MonoBehaviour
 
         // 关闭激励视屏
         AndroidCallHelper._instance.mRewardAdCloseEvent += WatchAdClosed;
+        UpdatePanel();
     }
 
     /// <summary>

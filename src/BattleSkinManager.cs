@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SkinManager : MonoBehaviour {
+public class BattleSkinManager : MonoBehaviour {
 
 
     public GameObject[] carArray;

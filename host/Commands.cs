@@ -1,0 +1,116 @@
+// The typed input: only what a finger and a screen do (wait, tap, touch, move, release, drag,
+// scene, look).
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public static class Commands
+{
+    public static void Run(string line)
+    {
+        string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return;
+        try
+        {
+            switch (w[0])
+            {
+                case "wait": Engine.Run(Number(w[1])); return;
+                case "tap": Tap(Named(w[1])); return;
+                case "touch": Finger(Number(w[1]), Number(w[2]), true); return;
+                case "move": Finger(Number(w[1]), Number(w[2]), true); return;
+                case "release": Input.mouseHeld = false; Engine.Frame(); return;
+                case "drag": Drag(Named(w[1]), Number(w[2])); return;
+                case "scene": Engine.LoadScene(w[1]); return;
+                case "look": Look(w.Length > 1 ? Named(w[1]).transform : null); return;
+            }
+            Console.WriteLine("unknown command: " + w[0]);
+        }
+        catch (IndexOutOfRangeException) { Console.WriteLine("missing value: " + line); }
+        catch (FormatException) { Console.WriteLine("not a number: " + line); }
+        catch (ArgumentException e) { Console.WriteLine(e.Message); }
+    }
+
+    static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+    static GameObject Named(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object named " + name);
+
+    static void Finger(float x, float y, bool down)
+    {
+        Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0));
+        Input.mouseHeld = down;
+        Engine.Frame();
+    }
+
+    // What the engine does for a tap: a UGUI pointer click, mouse down and up on a collider, or NGUI's OnClick.
+    static void Tap(GameObject go)
+    {
+        if (go.GetComponent<UnityEngine.UI.Button>() != null || go.GetComponent<EventTrigger>() != null)
+            ExecuteEvents.Execute(go, EventTriggerType.PointerClick, new PointerEventData { position = go.transform.position });
+        else if (go.GetComponent<Collider2D>() is Collider2D c && c.enabled)
+        {
+            Vector2 p = c.transform.position;
+            Finger(p.x, p.y, true);
+            Finger(p.x, p.y, false);
+            return;
+        }
+        else go.SendMessage("OnClick");
+        Engine.Frame();
+    }
+
+    static void Drag(GameObject go, float dx)
+    {
+        if (go.GetComponent<UIScrollView>() is UIScrollView view)
+        {
+            view.Press(true);
+            view.MoveRelative(new Vector3(dx, 0, 0));
+            view.Press(false);
+        }
+        else
+        {
+            var data = new PointerEventData { position = (Vector2)go.transform.position + new Vector2(dx, 0), delta = new Vector2(dx, 0) };
+            ExecuteEvents.Execute(go, EventTriggerType.BeginDrag, data);
+            ExecuteEvents.Execute(go, EventTriggerType.Drag, data);
+        }
+        Engine.Frame();
+    }
+
+    public static void Look(Transform root)
+    {
+        if (root == null) foreach (GameObject go in Engine.Roots()) Print(go.transform, 0);
+        else Print(root, 0);
+    }
+
+    static void Print(Transform t, int depth)
+    {
+        if (!t.gameObject.activeInHierarchy) return;
+        Vector3 p = t.position;
+        string line = new string(' ', depth * 2) + t.name + string.Format(CultureInfo.InvariantCulture, " ({0:0.##}, {1:0.##})", p.x, p.y);
+        foreach (Component c in t.gameObject.GetComponents<Component>()) line += Shows(c);
+        Console.WriteLine(line);
+        foreach (Transform child in t) Print(child, depth + 1);
+    }
+
+    static string Colour(Color c) => c == Color.white ? "" : string.Format(CultureInfo.InvariantCulture, " colour({0:0.##},{1:0.##},{2:0.##})", c.r, c.g, c.b);
+
+    static string Shows(Component c)
+    {
+        switch (c)
+        {
+            case UILabel l: return " label \"" + l.text + "\"" + Colour(l.color);
+            case UISprite s: return " sprite " + s.spriteName + Colour(s.color) + (s.fillAmount < 1 ? " fill " + s.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "") + " depth " + s.depth;
+            case UITexture x: return " texture depth " + x.depth + (x.material != null ? " material " + x.material.name : "");
+            case UIButton b: return " button " + b.state + (b.enabled ? "" : " disabled");
+            case UIProgressBar bar: return " value " + bar.value.ToString("0.##", CultureInfo.InvariantCulture);
+            case Spine.Unity.SkeletonAnimation a: return " animation " + a.AnimationName;
+            case Collider2D col: return " collider " + (col.enabled ? "on" : "off");
+            case SpriteRenderer r: return " sprite " + (r.sprite != null ? r.sprite.name : "none") + Colour(r.color) + (r.enabled ? "" : " hidden");
+            case Renderer r: return " renderer " + (r.enabled ? "on" : "off");
+            case UnityEngine.UI.Text text: return " text \"" + text.text + "\"";
+            case Camera cam: return " camera size " + cam.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture);
+            case Animator anim: return anim.GetBool("shoot") ? " shooting" : "";
+        }
+        return "";
+    }
+}

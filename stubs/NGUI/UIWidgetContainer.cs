@@ -1,0 +1,6 @@
+// Stand-in for NGUI's UIWidgetContainer: the plain MonoBehaviour base of NGUI's button scripts.
+using UnityEngine;
+
+public class UIWidgetContainer : MonoBehaviour
+{
+}
