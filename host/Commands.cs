@@ -17,13 +17,13 @@ public static class Commands
             switch (w[0])
             {
                 case "wait": Engine.Run(Number(w[1])); return;
-                case "tap": Tap(Named(w[1])); return;
+                case "tap": Tap(Named(Rest(w, 1, 0))); return;
                 case "touch": Finger(Number(w[1]), Number(w[2]), true); return;
-                case "move": Finger(Number(w[1]), Number(w[2]), true); return;
+                case "move": Finger(Number(w[1]), Number(w[2]), Input.mouseHeld); return;
                 case "release": Input.mouseHeld = false; Engine.Frame(); return;
-                case "drag": Drag(Named(w[1]), Number(w[2])); return;
+                case "drag": Drag(Named(Rest(w, 1, 1)), Number(w[w.Length - 1])); return;
                 case "scene": Engine.LoadScene(w[1]); return;
-                case "look": Look(w.Length > 1 ? Named(w[1]).transform : null); return;
+                case "look": Look(w.Length > 1 ? Named(Rest(w, 1, 0)).transform : null); return;
             }
             Console.WriteLine("unknown command: " + w[0]);
         }
@@ -31,6 +31,9 @@ public static class Commands
         catch (FormatException) { Console.WriteLine("not a number: " + line); }
         catch (ArgumentException e) { Console.WriteLine(e.Message); }
     }
+
+    // A name may hold spaces ("Scroll View"): the words from first up to the last few.
+    static string Rest(string[] w, int first, int last) => string.Join(" ", w, first, w.Length - first - last);
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
