@@ -17,13 +17,13 @@ public static class Commands
             switch (w[0])
             {
                 case "wait": Engine.Run(Number(w[1])); return;
-                case "tap": Tap(Named(w[1])); return;
+                case "tap": Tap(Named(Name(w, 0))); return;
                 case "touch": Finger(Number(w[1]), Number(w[2]), true); return;
                 case "move": Finger(Number(w[1]), Number(w[2]), true); return;
                 case "release": Input.mouseHeld = false; Engine.Frame(); return;
-                case "drag": Drag(Named(w[1]), Number(w[2])); return;
+                case "drag": Drag(Named(Name(w, 1)), Number(w[w.Length - 1])); return;
                 case "scene": Engine.LoadScene(w[1]); return;
-                case "look": Look(w.Length > 1 ? Named(w[1]).transform : null); return;
+                case "look": Look(w.Length > 1 ? Named(Name(w, 0)).transform : null); return;
             }
             Console.WriteLine("unknown command: " + w[0]);
         }
@@ -33,6 +33,9 @@ public static class Commands
     }
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+    // A name may hold spaces ("Scroll View"): the words after the command, less the trailing values.
+    static string Name(string[] w, int values) => w.Length - 1 - values < 1 ? throw new IndexOutOfRangeException() : string.Join(" ", w, 1, w.Length - 1 - values);
 
     static GameObject Named(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object named " + name);
 
