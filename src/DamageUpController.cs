@@ -47,7 +47,7 @@ public class DamageUpController : MonoBehaviour
     void Start()
     {
         //状态监听
-        GamePoorManager._instance.UpdateCoinEvent += UpdatePanel;
+        GamePoorManager._instance.UpdateCoinEvent += coin => UpdatePanel(GamePoorManager._instance.DamageUpCoser);
         //激励视频回调
         AndroidCallHelper._instance.mRewardAdFinishEvent += WatchAdFinished;
         AndroidCallHelper._instance.mRewardAdCloseEvent += WatchAdClosed;

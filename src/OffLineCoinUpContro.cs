@@ -34,10 +34,10 @@ public class OffLineCoinUpContro : MonoBehaviour {
 
     private void Start() {
 
-        // UpdateCoinEvent passes the coin value, but UpdatePanel treats it as a cost. Both the
-        // on-line and offline panels share the REWARD_UPGRADE_SPEED placement.
+        // A coin change refreshes the panel against the price. Both the on-line and offline panels
+        // share the REWARD_UPGRADE_SPEED placement.
         UpdatePanel(GamePoorManager._instance.OffLineUpCoser);
-        GamePoorManager._instance.UpdateCoinEvent += UpdatePanel;
+        GamePoorManager._instance.UpdateCoinEvent += coin => UpdatePanel(GamePoorManager._instance.OffLineUpCoser);
         AndroidCallHelper._instance.mRewardAdFinishEvent += WatchAdFinished;
         AndroidCallHelper._instance.mRewardAdCloseEvent += WatchAdClosed;
     }

@@ -35,7 +35,7 @@ public class OnLineCoinUpContro : MonoBehaviour {
     private void Start() {
 
         UpdatePanel(GamePoorManager._instance.OnLineUpCoser);
-        GamePoorManager._instance.UpdateCoinEvent += UpdatePanel;
+        GamePoorManager._instance.UpdateCoinEvent += coin => UpdatePanel(GamePoorManager._instance.OnLineUpCoser);
         AndroidCallHelper._instance.mRewardAdFinishEvent += WatchAdFinished;
         AndroidCallHelper._instance.mRewardAdCloseEvent += WatchAdClosed;
     }

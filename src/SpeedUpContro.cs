@@ -33,7 +33,7 @@ public class SpeedUpContro : MonoBehaviour {
         // Refreshes once, then again on every coin change and on every reward-video finish or
         // close.
         UpdatePanel(GamePoorManager._instance.SpeedUpCoser);
-        GamePoorManager._instance.UpdateCoinEvent += UpdatePanel;
+        GamePoorManager._instance.UpdateCoinEvent += coin => UpdatePanel(GamePoorManager._instance.SpeedUpCoser);
         AndroidCallHelper._instance.mRewardAdFinishEvent += WatchAdFinished;
         AndroidCallHelper._instance.mRewardAdCloseEvent += WatchAdClosed;
     }
