@@ -72,7 +72,7 @@ public static class Commands
         }
         else
         {
-            var data = new PointerEventData { position = (Vector2)go.transform.position + new Vector2(dx, 0), delta = new Vector2(dx, 0) };
+            var data = new PointerEventData { position = (Vector2)go.transform.position + new Vector2(dx, 0) };
             ExecuteEvents.Execute(go, EventTriggerType.BeginDrag, data);
             ExecuteEvents.Execute(go, EventTriggerType.Drag, data);
         }

@@ -252,26 +252,7 @@ public static class Scenes
         }
         UISprite bottom = Sprite("Sprite-BottomBg", upgrade.transform, "MAIN_ui_bottom");
         Sprite("Sprite-Line", bottom.transform, "MAIN_ui_line", 0, 0.8f);
-        Transform speed = Make("Container-SpeedUp", bottom.transform).transform;
-        Label("Label-FireSpeedNumber", speed);
-        ShakeButton("Button-AdUpdate", speed, "MAIN_ui_ad");
-        ShakeButton("Button-UpGrade", speed, "MAIN_ui_upgrade", 0, 0, "Label-Cost");
-        speed.gameObject.AddComponent<SpeedUpContro>();
-        Transform damage = Make("Container-DamageUp", bottom.transform).transform;
-        Label("Label-DamageNumber", damage);
-        ShakeButton("Button-AdUpdate", damage, "MAIN_ui_ad");
-        ShakeButton("Button-UpGrade", damage, "MAIN_ui_upgrade", 0, 0, "Label-Cost");
-        damage.gameObject.AddComponent<DamageUpController>();
-        Transform online = Make("Container-OnLineCoinUp", bottom.transform).transform;
-        Label("Label-OnLineCoinGainNumber", online);
-        ShakeButton("Button-AdUpdate", online, "MAIN_ui_ad");
-        ShakeButton("Button-UpGrade", online, "MAIN_ui_upgrade", 0, 0, "Label-Cost");
-        online.gameObject.AddComponent<OnLineCoinUpContro>();
-        Transform offline = Make("Container-OffLineCoinUp", bottom.transform).transform;
-        Label("Label-OffLineCoinGainNumber", offline);
-        ShakeButton("Button-AdUpdate", offline, "MAIN_ui_ad");
-        ShakeButton("Button-UpGrade", offline, "MAIN_ui_upgrade", 0, 0, "Label-Cost");
-        offline.gameObject.AddComponent<OffLineCoinUpContro>();
+        UpgradeContainers(bottom.transform);
         GameObject watchAd = Make("Container-WatchAd", upgrade.transform, 2.5f, 0);
         ShakeButton("Button-AdUpdate", watchAd.transform, "MAIN_ui_ad_speed");
         watchAd.AddComponent<WatchAdUpgradeUpContro>();
@@ -329,6 +310,24 @@ public static class Scenes
         battleManager.battleUpgradePanelController = upgradePanel;
         battleManager.coinPanelContro = coinPanel;
         battleManager.offLineCoinShowPanel = offlineShow;
+    }
+
+    // The four upgrade containers, each with its label and its ad and buy buttons.
+    static void UpgradeContainers(Transform bottom)
+    {
+        string[] containers = { "Container-SpeedUp", "Container-DamageUp", "Container-OnLineCoinUp", "Container-OffLineCoinUp" };
+        string[] labels = { "Label-FireSpeedNumber", "Label-DamageNumber", "Label-OnLineCoinGainNumber", "Label-OffLineCoinGainNumber" };
+        for (int i = 0; i < containers.Length; i++)
+        {
+            Transform c = Make(containers[i], bottom).transform;
+            Label(labels[i], c);
+            ShakeButton("Button-AdUpdate", c, "MAIN_ui_ad");
+            ShakeButton("Button-UpGrade", c, "MAIN_ui_upgrade", 0, 0, "Label-Cost");
+        }
+        bottom.Find(containers[0]).gameObject.AddComponent<SpeedUpContro>();
+        bottom.Find(containers[1]).gameObject.AddComponent<DamageUpController>();
+        bottom.Find(containers[2]).gameObject.AddComponent<OnLineCoinUpContro>();
+        bottom.Find(containers[3]).gameObject.AddComponent<OffLineCoinUpContro>();
     }
 
     static void BattlePanels(Transform ui, BattleManager battleManager, BattleSkinManager skins)
@@ -456,19 +455,7 @@ public static class Scenes
         for (int i = 0; i < names.Length; i++) Button(names[i], tabs.transform, "tab_0" + (i + 1), -2.7f + 1.8f * i, 1.6f).GetComponent<UISprite>().depth = i + 1;
         UISprite bottom = Sprite("Sprite-BottomBg", tabs.transform, "MAIN_ui_bottom");
         Sprite("Sprite-Line", bottom.transform, "MAIN_ui_line");
-        string[] containers = { "Container-SpeedUp", "Container-DamageUp", "Container-OnLineCoinUp", "Container-OffLineCoinUp" };
-        string[] labels = { "Label-FireSpeedNumber", "Label-DamageNumber", "Label-OnLineCoinGainNumber", "Label-OffLineCoinGainNumber" };
-        for (int i = 0; i < containers.Length; i++)
-        {
-            Transform c = Make(containers[i], bottom.transform).transform;
-            Label(labels[i], c);
-            ShakeButton("Button-AdUpdate", c, "MAIN_ui_ad");
-            ShakeButton("Button-UpGrade", c, "MAIN_ui_upgrade", 0, 0, "Label-Cost");
-        }
-        bottom.transform.Find(containers[0]).gameObject.AddComponent<SpeedUpContro>();
-        bottom.transform.Find(containers[1]).gameObject.AddComponent<DamageUpController>();
-        bottom.transform.Find(containers[2]).gameObject.AddComponent<OnLineCoinUpContro>();
-        bottom.transform.Find(containers[3]).gameObject.AddComponent<OffLineCoinUpContro>();
+        UpgradeContainers(bottom.transform);
         tabs.AddComponent<UpgradePanelContro>();
 
         // NGUI inventory.

@@ -22,7 +22,6 @@ public static class Harness
         Time.timeScale = 1;
         Physics2D.autoSimulation = true;
         Input.mouseHeld = false;
-        Engine.Frame();
         UnityPlayer.currentActivity = new UnityPlayerActivity();
         prefs?.Invoke();
         output = new StringWriter();

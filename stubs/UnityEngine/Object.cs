@@ -57,7 +57,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -188,8 +187,6 @@ namespace UnityEngine
                     Engine.Call(mb, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -201,8 +198,6 @@ namespace UnityEngine
 
         // Runs the named method after the given seconds of scaled time.
         public void Invoke(string methodName, float time) => invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time));
-        public void CancelInvoke() => invokes.Clear();
-        public bool IsInvoking(string methodName) => invokes.Exists(i => i.Key == methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -211,8 +206,6 @@ namespace UnityEngine
             c.Step();
             return c;
         }
-
-        public void StopAllCoroutines() => coroutines.Clear();
 
         public static void print(object message) => Debug.Log(message);
     }

@@ -41,9 +41,7 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics2D
@@ -78,8 +76,8 @@ namespace UnityEngine
                     if (rb == null) PushOut(ra, push);
                     else if (ra == null) PushOut(rb, -push);
                     else touching.Add((a, b));
-                    Engine.Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a }, true, false);
-                    Engine.Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b }, true, false);
+                    Engine.Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b }, true, false);
+                    Engine.Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a }, true, false);
                 }
             return true;
         }

@@ -9,7 +9,6 @@ namespace UnityEngine
     // Blank placeholder art with a name.
     public class Texture : Object
     {
-        public Texture() { }
         public Texture(string name) { this.name = name; }
     }
 
@@ -32,7 +31,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material sharedMaterial;
+        Material sharedMaterial;
         [NonSerialized] bool ownsMaterial;
 
         // The first read gives this renderer a copy of its own, as Unity's does.
@@ -60,7 +59,6 @@ namespace UnityEngine
         public class MainModule
         {
             public float duration = 1f;
-            public bool loop;
         }
 
         public MainModule main = new MainModule();
@@ -68,7 +66,7 @@ namespace UnityEngine
         [NonSerialized] bool playing;
         [NonSerialized] float startedAt;
 
-        public bool isPlaying => playing && (main.loop || Time.time - startedAt < main.duration);
+        public bool isPlaying => playing && Time.time - startedAt < main.duration;
 
         public void Play() { playing = true; startedAt = Time.time; }
         public void Stop() => playing = false;
@@ -91,7 +89,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out bool v) && v;
         public void SetTrigger(string name) => parameters[name] = true;
-        public void ResetTrigger(string name) => parameters[name] = false;
         public int GetLayerIndex(string layerName) => layerName == "Base Layer" ? 0 : -1;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
     }

@@ -14,16 +14,12 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static int frameCount { get; private set; }
 
         internal static void Advance(float frame)
         {
-            unscaledDeltaTime = frame;
             deltaTime = frame * timeScale;
             time += deltaTime;
-            frameCount++;
         }
     }
 
@@ -67,7 +63,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
         public static bool GetMouseButtonUp(int button) => button == 0 && up;
         public static float GetAxisRaw(string axisName) => axes.TryGetValue(axisName, out float v) ? Math.Sign(v) : 0;
-        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0;
         public static bool GetButton(string buttonName) => buttons.Contains(buttonName);
         public static bool GetButtonDown(string buttonName) => pressed.Contains(buttonName);
     }
@@ -75,7 +70,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         // The enabled camera tagged MainCamera.
         public static Camera main => Engine.SceneComponents<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
