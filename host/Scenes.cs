@@ -86,11 +86,11 @@ public static class Scenes
         return effect;
     }
 
-    static void Camera(float size = 6.67f)
+    static void Camera()
     {
         GameObject go = Make("Main Camera", null, 0, 0, "MainCamera");
         go.transform.position = new Vector3(0, 0, -10);
-        go.AddComponent<UnityEngine.Camera>().orthographicSize = size;
+        go.AddComponent<UnityEngine.Camera>().orthographicSize = 6.67f;
     }
 
     // Present in every game scene.
@@ -110,9 +110,9 @@ public static class Scenes
     }
 
     // A car: the root carries PlayerController (or StartPlayerContro), its wheels sit on the skeleton.
-    static GameObject Car(string name, Transform parent, float y)
+    static GameObject Car(string name, float y)
     {
-        GameObject car = Make(name, parent, 0, y);
+        GameObject car = Make(name, null, 0, y);
         car.AddComponent<Animator>();
         car.AddComponent<MeshRenderer>();
         Make("Left-Wheel", Make("W2", Make("root", Make("SkeletonUtility-Root", car.transform).transform).transform).transform, -0.6f, -0.4f).AddComponent<Wheel>();
@@ -130,13 +130,13 @@ public static class Scenes
     {
         Camera();
         Services();
-        Car("StartPlayer", null, -3.7f).AddComponent<StartPlayerContro>();
+        Car("StartPlayer", -3.7f).AddComponent<StartPlayerContro>();
         Area(Make("StartInput"), 7.5f, 13.34f, -1).gameObject.AddComponent<StartInput>();
     }
 
     static void MainScene()
     {
-        // The prefabs first: bullet, effects, coins and cars.
+        // The prefabs first: the bullet, the effects and the cars.
         GameObject bullet = Make("Bullet");
         bullet.AddComponent<SpriteRenderer>().sprite = new Sprite("bullet");
         bullet.AddComponent<Bullet>();
@@ -152,7 +152,7 @@ public static class Scenes
         GameObject[] cars = new GameObject[CarCount];
         for (int i = 0; i < CarCount; i++)
         {
-            GameObject car = Car("Car-0" + i, null, 0);
+            GameObject car = Car("Car-0" + i, 0);
             car.tag = GamePoorManager.TAG_PLAYER;
             BoxCollider2D body = car.AddComponent<BoxCollider2D>();
             body.size = new Vector2(1.6f, 1f);

@@ -17,6 +17,8 @@ public static class Harness
     // Starts a scene from fresh saved data; prefs, when given, writes saved values first.
     public static void Start(string scene, Action prefs = null)
     {
+        string last = Environment.GetEnvironmentVariable("PLAYERPREFS");
+        if (last != null) File.Delete(last);
         Environment.SetEnvironmentVariable("PLAYERPREFS", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
         UnityEngine.Random.InitState(7);
         Time.timeScale = 1;

@@ -20,23 +20,18 @@ public class StartTests
     {
         Start("start");
         Transform car = Find("StartPlayer").transform;
-        Transform wheel = car.Find("SkeletonUtility-Root/root/W2/Left-Wheel");
-        float lastX = car.position.x, travelled = 0;
+        Transform wheel = car.Find("SkeletonUtility-Root/root/W1/Right-Wheel");
+        float travelled = 0;
         for (int i = 0; i < 600; i++)
         {
+            float x = car.position.x, angle = wheel.localEulerAngles.z;
             Do("wait 0.0167");
-            travelled += Mathf.Abs(car.position.x - lastX);
-            lastX = car.position.x;
             Assert.InRange(car.position.x, -2f, 2f);
+            float rolled = (car.position.x - x) * 180 / (Mathf.PI * 0.885f);
+            Assert.Equal(Mathf.Repeat(angle - rolled, 360), wheel.localEulerAngles.z, 1);
+            travelled += Mathf.Abs(car.position.x - x);
         }
-        Assert.True(travelled > 2, "the car keeps driving to new targets");
-        float expected = 180 * (car.position.x - lastX) / (Mathf.PI * 0.885f);
-        Quaternion before = wheel.localRotation;
-        float x0 = car.position.x;
-        Do("wait 0.0167");
-        float angle = 180 * (car.position.x - x0) / (Mathf.PI * 0.885f);
-        Quaternion turned = before * Quaternion.AngleAxis(angle, Vector3.back);
-        Assert.Equal(turned.eulerAngles.z, wheel.localRotation.eulerAngles.z, 2);
+        Assert.True(travelled > 4, "the car keeps driving to new random targets");
     }
 
     [Fact]
