@@ -108,7 +108,7 @@ public class BattleManager : MonoBehaviour
     /// Looked up by tag when needed, and again once the car is destroyed (BattleSkinManager
     /// respawns it). Null while there is no car.
     /// </summary>
-    private PlayerController Player
+    public PlayerController Player
     {
         get
         {

@@ -8,7 +8,6 @@ using UnityEngine;
 public class BulletManager : MonoBehaviour
 {
     private BattleManager battleManager;
-    private PlayerController player;
     private Animator playerAnimator;
     private CarBodyContro carBody;
     private float nextFireTime;
@@ -60,24 +59,10 @@ public class BulletManager : MonoBehaviour
             || state == EGameState.GamePre || state == EGameState.GameGuideStart;
     }
 
-    /// <summary>
-    /// Looked up by tag when needed, and again once the car is destroyed (BattleSkinManager
-    /// respawns it). Null while there is no car.
-    /// </summary>
+    // The car, as BattleManager finds it.
     private PlayerController Player
     {
-        get
-        {
-            if (player == null)
-            {
-                GameObject playerObject = GameObject.FindGameObjectWithTag(GamePoorManager.TAG_PLAYER);
-                if (playerObject != null)
-                {
-                    player = playerObject.GetComponent<PlayerController>();
-                }
-            }
-            return player;
-        }
+        get { return battleManager.Player; }
     }
 
     // The car's parts are looked up again once the car they came from is destroyed.
