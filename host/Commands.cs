@@ -1,5 +1,5 @@
-// The typed input: only what a finger and a screen do (wait, tap, touch, move, release, drag,
-// scene, look).
+// The typed input: only what a finger, a screen and a game pad do (wait, tap, touch, move, release,
+// drag, axis, button, scene, look).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -22,6 +22,8 @@ public static class Commands
                 case "move": Finger(Number(w[1]), Number(w[2]), Input.mouseHeld); return;
                 case "release": Input.mouseHeld = false; Engine.Frame(); return;
                 case "drag": Drag(Named(Rest(w, 1, 1)), Number(w[w.Length - 1])); return;
+                case "axis": Axis(Rest(w, 1, 1), Number(w[w.Length - 1])); return;
+                case "button": Button(Rest(w, 1, 1), w[w.Length - 1]); return;
                 case "scene": Engine.LoadScene(w[1]); return;
                 case "look": Look(w.Length > 1 ? Named(Rest(w, 1, 0)).transform : null); return;
             }
@@ -43,6 +45,21 @@ public static class Commands
     {
         Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0));
         Input.mouseHeld = down;
+        Engine.Frame();
+    }
+
+    static void Axis(string name, float value)
+    {
+        if (value == 0) Input.axes.Remove(name);
+        else Input.axes[name] = value;
+        Engine.Frame();
+    }
+
+    static void Button(string name, string state)
+    {
+        if (state == "down") Input.buttons.Add(name);
+        else if (state == "up") Input.buttons.Remove(name);
+        else throw new ArgumentException("button state is down or up: " + state);
         Engine.Frame();
     }
 
@@ -90,12 +107,17 @@ public static class Commands
         if (!t.gameObject.activeInHierarchy) return;
         Vector3 p = t.position;
         string line = new string(' ', depth * 2) + t.name + string.Format(CultureInfo.InvariantCulture, " ({0:0.##}, {1:0.##})", p.x, p.y);
+        string rotation = Format(t.localEulerAngles.z), scale = Format(t.localScale.x);
+        if (rotation != "0" && rotation != "360") line += " rotation " + rotation;
+        if (scale != "1") line += " scale " + scale;
         foreach (Component c in t.gameObject.GetComponents<Component>()) line += Shows(c);
         Console.WriteLine(line);
         foreach (Transform child in t) Print(child, depth + 1);
     }
 
-    static string Colour(Color c) => c == Color.white ? "" : string.Format(CultureInfo.InvariantCulture, " colour({0:0.##},{1:0.##},{2:0.##})", c.r, c.g, c.b);
+    static string Format(float value) => value.ToString("0.##", CultureInfo.InvariantCulture);
+
+    static string Colour(Color c) => c == Color.white ? "" : string.Format(CultureInfo.InvariantCulture, " colour({0:0.##},{1:0.##},{2:0.##}", c.r, c.g, c.b) + (c.a < 1 ? "," + Format(c.a) : "") + ")";
 
     static string Shows(Component c)
     {
@@ -109,10 +131,11 @@ public static class Commands
             case Spine.Unity.SkeletonAnimation a: return " animation " + a.AnimationName;
             case Collider2D col: return " collider " + (col.enabled ? "on" : "off");
             case SpriteRenderer r: return " sprite " + (r.sprite != null ? r.sprite.name : "none") + Colour(r.color) + (r.enabled ? "" : " hidden");
-            case Renderer r: return " renderer " + (r.enabled ? "on" : "off");
+            case Renderer r: return " renderer " + (r.enabled ? "on" : "off") + (r.sharedMaterial?.GetTexture("_MainTex") is Texture tex ? " texture " + tex.name : "");
+            case ParticleSystem ps: return (ps.isPlaying ? " playing" : "") + Colour(ps.startColor);
             case UnityEngine.UI.Text text: return " text \"" + text.text + "\"";
             case Camera cam: return " camera size " + cam.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture);
-            case Animator anim: return anim.GetBool("shoot") ? " shooting" : "";
+            case Animator anim: return string.Concat(anim.parameters.Where(p => p.Value).Select(p => " " + p.Key));
         }
         return "";
     }

@@ -122,6 +122,7 @@ public static class Scenes
 
     static void SplashScene()
     {
+        Camera();
         Services();
         Make("SpanshSceneContro").AddComponent<SpanshSceneContro>();
     }
@@ -253,9 +254,6 @@ public static class Scenes
         UISprite bottom = Sprite("Sprite-BottomBg", upgrade.transform, "MAIN_ui_bottom");
         Sprite("Sprite-Line", bottom.transform, "MAIN_ui_line", 0, 0.8f);
         UpgradeContainers(bottom.transform);
-        GameObject watchAd = Make("Container-WatchAd", upgrade.transform, 2.5f, 0);
-        ShakeButton("Button-AdUpdate", watchAd.transform, "MAIN_ui_ad_speed");
-        watchAd.AddComponent<WatchAdUpgradeUpContro>();
         BattleUpgradePanelController upgradePanel = upgrade.AddComponent<BattleUpgradePanelController>();
         upgradePanel.highLighMaterial = new Material("highlight");
         upgradePanel.logoSprite = Sprite("Sprite-CoinLogo", upgrade.transform, "MAIN_ui_logo", -2.5f, -1.2f);
@@ -281,7 +279,8 @@ public static class Scenes
         {
             GameObject cell = Make("Car-Cell-0" + i, scroll.transform, 300 * i, 0);
             cell.AddComponent<SkeletonAnimation>();
-            Effect("Effect-Buy", cell.transform, EParticleType.GoodThing_Particle);
+            // Cell 0 holds the car owned from the start, never bought: it has no effect.
+            if (i > 0) Effect("Effect-Buy", cell.transform, EParticleType.GoodThing_Particle);
         }
         Button("Button-Ok", carPool.transform, "MAIN_ui_ok", 0, -3);
         Label("Label-Cost", Button("Button-Buy", carPool.transform, "MAIN_ui_buy", 0, -3).transform);

@@ -155,8 +155,8 @@ public class CarPoolPanelContro : MonoBehaviour
             GamePoorManager._instance.ReduceCoin(GamePoorManager._instance.CarCost);
             // Each purchase doubles the price of the next car.
             GamePoorManager._instance.CarCost = GamePoorManager.PARAMS_TWO * GamePoorManager._instance.CarCost;
-            // Every car cell holds its own effect, so the bought car's plays.
-            particleControllers[currentIndex].ShowEffect();
+            // Particle controllers are offset by one from car slots.
+            particleControllers[currentIndex - 1].ShowEffect();
             AndroidCallHelper._instance.LogEvent("buy_car", currentIndex + "|" + GamePoorManager._instance.GetCarNumber());
         }
 

@@ -89,7 +89,7 @@ public class DamageUpController : MonoBehaviour
         if (GamePoorManager._instance.CurrentPanelType == ECurrentShpwPanel_Type.DamagePanel)
         {
             // The damage panel checks and shows the reward ad slot with the same id the speed
-            // panel uses, and its reward callbacks react to that id.
+            // panel uses; its reward callback upgrades only while this panel is shown.
             bool isADLoaded = AndroidCallHelper._instance.isRewardAdLoaded("REWARD_UPGRADE_SPEED");
             if (GamePoorManager._instance.CanShowAdUpgradebtn()&&isADLoaded)
             {
@@ -185,7 +185,7 @@ public class DamageUpController : MonoBehaviour
         string[] strings = msg.Split(',');
         // The message is expected as comma-separated fields with the ad id second; a message
         // without a comma throws here.
-        if (strings[1] == "REWARD_UPGRADE_SPEED")
+        if (strings[1] == "REWARD_UPGRADE_SPEED" && GamePoorManager._instance.CurrentPanelType == ECurrentShpwPanel_Type.DamagePanel)
         {
             // Delays the upgrade effect by half a second, presumably to give the ad time to close
             // first.

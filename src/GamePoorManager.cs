@@ -317,46 +317,51 @@ public class GamePoorManager : MonoBehaviour
 
     #region 升级
     /// <summary>
-    /// isPay is false for the guide and the ad paths, which upgrade for free.
+    /// isPay is false for the guide and the ad paths, which upgrade for free. The stat and the price
+    /// rise first, so the coin change's listeners redraw them; then the old price is paid.
     /// </summary>
     public void SpeedUp(bool isPay)
     {
-        if (isPay)
-        {
-            ReduceCoin(SpeedUpCoser);
-        }
+        int cost = SpeedUpCoser;
         BulletNumberPerSecond += 1;
         SpeedUpCoser = PARAMS_TWO * SpeedUpCoser;
+        if (isPay)
+        {
+            ReduceCoin(cost);
+        }
     }
 
     public void DamageUp(bool isPay)
     {
-        if (isPay)
-        {
-            ReduceCoin(DamageUpCoser);
-        }
+        int cost = DamageUpCoser;
         BulletDamage += 0.1f;
         DamageUpCoser = PARAMS_TWO * DamageUpCoser;
+        if (isPay)
+        {
+            ReduceCoin(cost);
+        }
     }
 
     public void OnLineCoinGainUp(bool isPay)
     {
-        if (isPay)
-        {
-            ReduceCoin(OnLineUpCoser);
-        }
+        int cost = OnLineUpCoser;
         OnLineCoinGainDegreen += 0.1f;
         OnLineUpCoser = PARAMS_TWO * OnLineUpCoser;
+        if (isPay)
+        {
+            ReduceCoin(cost);
+        }
     }
 
     public void OffLineCoinGainUp(bool isPay)
     {
-        if (isPay)
-        {
-            ReduceCoin(OffLineUpCoser);
-        }
+        int cost = OffLineUpCoser;
         OffLineCoinGainDegreen += 0.1f;
         OffLineUpCoser = PARAMS_TWO * OffLineUpCoser;
+        if (isPay)
+        {
+            ReduceCoin(cost);
+        }
     }
 
     /// <summary>

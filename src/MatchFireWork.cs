@@ -31,9 +31,10 @@ public class MatchFireWork : MonoBehaviour {
             }
             else
             {
-                // The count is held at 0 while idle, so every ShowEffect gives the counted series
-                // of 11 bursts, counting from 0 to 10.
-                showTime = 0;
+                // The count is held at 10 while idle, so a later ShowEffect gives one burst (10 to
+                // 11) after 0.2 s. A call made before this first runs gives 11 bursts, counting
+                // from 0 to 10.
+                showTime = 10;
             }
            
 

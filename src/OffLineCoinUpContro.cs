@@ -67,7 +67,7 @@ public class OffLineCoinUpContro : MonoBehaviour {
 
         // OffLineCoinGainUp(false) applies the ad upgrade. The player effect waits 0.5 seconds,
         // called by name through Invoke.
-        if (values[1] == "REWARD_UPGRADE_SPEED") {
+        if (values[1] == "REWARD_UPGRADE_SPEED" && GamePoorManager._instance.CurrentPanelType == ECurrentShpwPanel_Type.OffLine) {
             Invoke("LateSpeedUpgrade", 0.5f);
             GamePoorManager._instance.ClearStillLevel();
             GamePoorManager._instance.OffLineCoinGainUp(false);

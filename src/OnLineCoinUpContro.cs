@@ -152,8 +152,8 @@ public class OnLineCoinUpContro : MonoBehaviour {
         string[] values = msg.Split(',');
 
         // The ad finish grants OnLineCoinGainUp(false), and the effect plays 0.5 seconds later.
-        // The same event also reaches the offline panel, which applies its own upgrade.
-        if (values[1] == "REWARD_UPGRADE_SPEED") {
+        // The same event also reaches the other panels; only the shown one upgrades.
+        if (values[1] == "REWARD_UPGRADE_SPEED" && GamePoorManager._instance.CurrentPanelType == ECurrentShpwPanel_Type.OnLine) {
             Invoke("LateSpeedUpgrade", 0.5f);
             GamePoorManager._instance.ClearStillLevel();
             GamePoorManager._instance.OnLineCoinGainUp(false);

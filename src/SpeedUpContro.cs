@@ -81,7 +81,9 @@ public class SpeedUpContro : MonoBehaviour {
             return;
         }
         string[] items = msg.Split(',');
-        if (items[1] == "REWARD_UPGRADE_SPEED")
+        // The placement is shared by the four tabs: only the shown tab, whose ad button it was,
+        // takes the upgrade.
+        if (items[1] == "REWARD_UPGRADE_SPEED" && GamePoorManager._instance.CurrentPanelType == ECurrentShpwPanel_Type.SpeedPanel)
         {
             // Invoke finds the method by name, so renaming LateSpeedUpgrade breaks this delay
             // silently.

@@ -46,7 +46,6 @@ public class WatchAdUpgradeUpContro : MonoBehaviour
 
         // 关闭激励视屏
         AndroidCallHelper._instance.mRewardAdCloseEvent += WatchAdClosed;
-        UpdatePanel();
     }
 
     /// <summary>

@@ -296,7 +296,7 @@ public class BattleTests
         Assert.InRange(Vector3.Distance(emit, Find("MatchFireWork").transform.position), 0, 0.02f);
         Get<MatchFireWork>("MatchFireWork").ShowEffect();
         Do("wait 0.5");
-        Assert.Equal(2, Clones("FireWork").Length);
+        Assert.Single(Clones("FireWork"));
         Assert.All(Clones("FireWork"), f => Assert.InRange(Vector3.Distance(emit, f.transform.position), 0, 0.02f));
         // The gun fire plays, goes back to its pool and is reused.
         Battle.GameState = EGameState.GameBattle;

@@ -16,7 +16,10 @@ public class ExamplesTests
         Assert.Same(Find("Panel-Upgrade/Image_BG_N"), panel.GetWeightObject("Image_BG_N"));
         Assert.Same(Find("Group_Info_C/Text_Title_S"), panel.GetWeightObject("Group_Info_C").GetComponent<UISubManager>().GetChildWightObj("Text_Title_S"));
 
-        Do("wait 0.1", "tap Button_SpeedUp_N", "tap Button_DamageUp_N", "tap Button_OnLineDegreenUp_N", "tap Button_OffLineDegreenUp_N");
+        Do("wait 0.1", "tap Button_SpeedUp_N");
+        Assert.Equal("4RPS", Text("Panel-UpgradeTabs/Sprite-BottomBg/Container-SpeedUp/Label-FireSpeedNumber"));
+        Assert.Equal("2", Text("Panel-UpgradeTabs/Sprite-BottomBg/Container-SpeedUp/Button-UpGrade/Label-Cost"));
+        Do("tap Button_DamageUp_N", "tap Button_OnLineDegreenUp_N", "tap Button_OffLineDegreenUp_N");
         Assert.Equal(4, Pool.BulletNumberPerSecond);
         Assert.Equal(1.1f, Pool.BulletDamage, 3);
         Assert.Equal(1.1f, Pool.OnLineCoinGainDegreen, 3);
@@ -60,20 +63,15 @@ public class ExamplesTests
     {
         Start("examples");
         SpineboyBeginnerModel model = Get<SpineboyBeginnerModel>("Spineboy");
-        Input.axes["Horizontal"] = 1;
-        Do("wait 1");
+        Do("axis Horizontal 1", "wait 1");
         Assert.Equal(SpineBeginnerBodyState.Running, model.state);
         Assert.True(model.transform.position.x > 9);
         Do("wait 2");
         Assert.Equal(5, Find("Constrained-Camera").transform.position.x, 2);
-        Input.axes.Clear();
-        Input.buttons.Add("Jump");
-        Input.buttons.Add("Fire1");
-        Do("wait 0.1");
+        Do("axis Horizontal 0", "button Jump down", "button Fire1 down");
         Assert.Equal(SpineBeginnerBodyState.Jumping, model.state);
         Assert.Contains("Shoot", Log);
-        Input.buttons.Clear();
-        Do("wait 0.5");
+        Do("button Jump up", "button Fire1 up", "wait 0.5");
         Assert.Equal(SpineBeginnerBodyState.Idle, model.state);
 
         Do("move 2 -2", "touch 2 -2", "move 3 -1.5", "move 3 -1.5", "release");

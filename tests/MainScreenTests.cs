@@ -204,20 +204,30 @@ public class MainScreenTests
     [Fact]
     public void AdUpgradeAfterTwoLossesGivesTheShownTabsUpgradeFree()
     {
-        Start("main", () => PlayerPrefs.SetInt("curreltLvDieNumber", 2));
+        Start("main", () =>
+        {
+            PlayerPrefs.SetInt("curreltLvDieNumber", 2);
+            PlayerPrefs.SetInt("bulletNumberPerSecond", 4);
+            PlayerPrefs.SetInt("currentPanelType", (int)ECurrentShpwPanel_Type.DamagePanel);
+        });
         AndroidCallHelper._instance.CallLoadRewardAd("REWARD_UPGRADE_SPEED");
         Do("wait 0.1");
-        Assert.True(Active("Container-SpeedUp/Button-AdUpdate"));
-        Assert.False(Active("Container-SpeedUp/Button-UpGrade"));
-        Do("tap Container-SpeedUp/Button-AdUpdate", "wait 0.4");
+        Assert.True(Active("Container-DamageUp/Button-AdUpdate"));
+        Assert.False(Active("Container-DamageUp/Button-UpGrade"));
+        Do("look");
+        Assert.Single(Log.Split('\n'), line => line.Contains("Button-AdUpdate"));
+        Do("tap Container-DamageUp/Button-AdUpdate", "wait 0.4");
         Assert.Equal(0, PlayerPrefs.GetInt("curreltLvDieNumber"));
         Assert.Equal(0, Pool.PlayerCoinNumber);
-        Assert.False(Active("Container-SpeedUp/Button-AdUpdate"));
-        Assert.True(Active("Container-SpeedUp/Button-UpGrade"));
+        Assert.Equal(1.1f, Pool.BulletDamage, 3);
+        Assert.Equal(4, Pool.BulletNumberPerSecond);
+        Assert.Equal(1f, Pool.OnLineCoinGainDegreen, 3);
+        Assert.Equal(1f, Pool.OffLineCoinGainDegreen, 3);
+        Assert.False(Active("Container-DamageUp/Button-AdUpdate"));
+        Assert.True(Active("Container-DamageUp/Button-UpGrade"));
         Assert.False(Active("Car-00(Clone)/Effect-Upgrade"));
         Do("wait 0.2");
         Assert.True(Active("Car-00(Clone)/Effect-Upgrade"));
-        Assert.True(PlayerPrefs.GetInt("bulletNumberPerSecond") > 3);
     }
 
     [Fact]

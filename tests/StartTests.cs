@@ -9,7 +9,7 @@ public class StartTests
     public void SplashLoadsBuildIndexOneAfterOneSecond()
     {
         Start("splash");
-        Do("wait 0.9");
+        Do("touch 0 0", "release", "wait 0.9");
         Assert.Equal("splash", Engine.sceneName);
         Do("wait 0.2");
         Assert.Equal("start", Engine.sceneName);

@@ -31,7 +31,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        Material sharedMaterial;
+        public Material sharedMaterial { get; private set; }
         [NonSerialized] bool ownsMaterial;
 
         // The first read gives this renderer a copy of its own, as Unity's does.
@@ -81,7 +81,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        [NonSerialized] readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
+        // Host: the bools and triggers by name; a trigger stays set, as nothing consumes it.
+        [NonSerialized] public readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
         public float speed = 1f;
         // Host: the state the controller is in; no clips are played, so it stays as set.
         public string state = "Idle";
