@@ -124,17 +124,17 @@ public static class Commands
         switch (c)
         {
             case UILabel l: return " label \"" + l.text + "\"" + Colour(l.color);
-            case UISprite s: return " sprite " + s.spriteName + Colour(s.color) + (s.fillAmount < 1 ? " fill " + s.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "") + " depth " + s.depth;
+            case UISprite s: return " sprite " + s.spriteName + Colour(s.color) + (s.fillAmount < 1 ? " fill " + Format(s.fillAmount) : "") + " depth " + s.depth;
             case UITexture x: return " texture depth " + x.depth + (x.material != null ? " material " + x.material.name : "");
             case UIButton b: return " button " + b.state + (b.enabled ? "" : " disabled");
-            case UIProgressBar bar: return " value " + bar.value.ToString("0.##", CultureInfo.InvariantCulture);
+            case UIProgressBar bar: return " value " + Format(bar.value);
             case Spine.Unity.SkeletonAnimation a: return " animation " + a.AnimationName;
             case Collider2D col: return " collider " + (col.enabled ? "on" : "off");
             case SpriteRenderer r: return " sprite " + (r.sprite != null ? r.sprite.name : "none") + Colour(r.color) + (r.enabled ? "" : " hidden");
             case Renderer r: return " renderer " + (r.enabled ? "on" : "off") + (r.sharedMaterial?.GetTexture("_MainTex") is Texture tex ? " texture " + tex.name : "");
             case ParticleSystem ps: return (ps.isPlaying ? " playing" : "") + Colour(ps.startColor);
             case UnityEngine.UI.Text text: return " text \"" + text.text + "\"";
-            case Camera cam: return " camera size " + cam.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture);
+            case Camera cam: return " camera size " + Format(cam.orthographicSize);
             case Animator anim: return string.Concat(anim.parameters.Where(p => p.Value).Select(p => " " + p.Key));
         }
         return "";
