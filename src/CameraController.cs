@@ -13,6 +13,7 @@ public class CameraController : MonoBehaviour
     float currentTime;
     float totalTime;
     float shakeTime = 0.1f;
+    Vector3 startPos;
 
     void Awake()
     {
@@ -20,6 +21,7 @@ public class CameraController : MonoBehaviour
         {
             _instance = this;
         }
+        startPos = transform.position;
     }
 
     /// <summary>
@@ -61,6 +63,7 @@ public class CameraController : MonoBehaviour
     {
         currentTime = 0;
         totalTime = 0;
+        Camera.main.transform.position = startPos;
     }
 
     public void UpdateShake()
@@ -70,14 +73,13 @@ public class CameraController : MonoBehaviour
             // The factor falls from 1 toward 0 as time runs out, so the offset damps.
             float factor = currentTime / totalTime;
 
-            Vector3 pos = Vector3.zero;
-            pos.x = UnityEngine.Random.Range(-Mathf.Abs(shakeDir.x) * factor, Mathf.Abs(shakeDir.x) * factor);
-            pos.y = UnityEngine.Random.Range(-Mathf.Abs(shakeDir.y) * factor, Mathf.Abs(shakeDir.y) * factor);
+            Vector3 pos = startPos;
+            pos.x += UnityEngine.Random.Range(-Mathf.Abs(shakeDir.x) * factor, Mathf.Abs(shakeDir.x) * factor);
+            pos.y += UnityEngine.Random.Range(-Mathf.Abs(shakeDir.y) * factor, Mathf.Abs(shakeDir.y) * factor);
 
             // 原始位置-震動強度-當前震動時間，趨近於原始位置。
             pos.z = transform.position.z;
-            // Offsets are taken around world x 0, y 0, not around the camera's own start point;
-            // only z is kept.
+            // Offsets are taken around the camera's start point, which Stop restores.
             Camera.main.transform.position = pos;
             currentTime -= Time.deltaTime;
         }

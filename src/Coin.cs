@@ -93,9 +93,12 @@ public class Coin : MonoBehaviour
 
     public void RecycleThis()
     {
-        // Timers are reset before pooling, so a reused coin starts its timing again.
+        // Timers and the flash are reset before pooling, so a reused coin shows and starts its
+        // timing again.
         recycletimer = GamePoorManager.PARAMS_ZERO;
         timeSpentInvincible = GamePoorManager.PARAMS_ZERO;
+        isInvincible = true;
+        spriteRenderer.enabled = true;
         GamePoorManager._instance.SaveCoinToPoor(gameObject);
 
     }

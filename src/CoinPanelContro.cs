@@ -7,7 +7,7 @@ public class CoinPanelContro : MonoBehaviour
 {
     /// <summary>
     /// Bump size per remaining frame: with 4 frames the scale peaks at 1.19 and falls by 0.0475
-    /// each frame until the frame count reaches 1.
+    /// each frame until the frame count reaches 1, then goes back to 1.
     /// </summary>
     const float SCALE_FACTORY = 0.0475f;//面板每帧放大倍数
     private UILabel coinText;//金币数目
@@ -92,6 +92,10 @@ public class CoinPanelContro : MonoBehaviour
         if (currentAnimFrame > 0)
         {
             transform.localScale = new Vector2(1f + SCALE_FACTORY * currentAnimFrame, 1f + SCALE_FACTORY * currentAnimFrame);
+        }
+        else if (currentAnimFrame == 0)
+        {
+            transform.localScale = Vector3.one;
         }
     }
     public void MoveIn()

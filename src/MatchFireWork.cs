@@ -42,7 +42,7 @@ public class MatchFireWork : MonoBehaviour {
         }
         else
         {
-            playerFirePos = GameObject.Find("Emit-Pos").transform;
+            playerFirePos = GameObject.Find("Emit-Pos")?.transform;
         }
     }
 

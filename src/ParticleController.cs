@@ -34,7 +34,7 @@ public class ParticleController : MonoBehaviour
     {
         for (int i = 0; i < particleSystems.Length; i++)
         {
-            particleSystems[i].gameObject.SetActive(true);
+            particleSystems[i].gameObject.SetActive(false);
             particleSystems[i].Stop();
         }
     }

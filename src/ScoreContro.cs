@@ -37,8 +37,10 @@ public class ScoreContro : MonoBehaviour {
         currentAnimFrame--;
         if (currentAnimFrame > 0) {
             // After a restart to 4, Update lowers the counter to 3, 2 and 1, giving scales of
-            // 1.115, 1.1725 and 1.23. At 0 and below it leaves the scale alone.
+            // 1.115, 1.1725 and 1.23. At 0 the scale goes back to 1; below 0 it is left alone.
             scoreText.transform.localScale=new Vector2(1f+SCALE_FACTORY*(ANIM_PLAY_FRAMES-currentAnimFrame+1),1f+SCALE_FACTORY*(ANIM_PLAY_FRAMES-currentAnimFrame+1)); 
+        } else if (currentAnimFrame == 0) {
+            scoreText.transform.localScale = Vector3.one;
         }
     }
 

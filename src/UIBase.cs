@@ -33,8 +33,7 @@ public class UIBase : MonoBehaviour
 	public UIBehaviour GetBehaviour(string weightName)
 	{
 		GameObject weightObject = GetWeightObject(weightName);
-		// Only a missing panel entry yields null; an unknown name inside a registered panel throws
-		// from the dictionary indexer.
+		// A missing panel entry or an unknown name inside a registered panel yields null.
 		if ((bool)weightObject)
 		{
 			return weightObject.GetComponent<UIBehaviour>();

@@ -48,7 +48,7 @@ public class UIManager : MonoBehaviour
 
 	public GameObject GetWightObj(string panelName, string weightName)
 	{
-		if (weights.ContainsKey(panelName))
+		if (weights.ContainsKey(panelName) && weights[panelName].ContainsKey(weightName))
 		{
 			return weights[panelName][weightName];
 		}

@@ -95,10 +95,13 @@ public class BattleTests
         Assert.Equal("coin_particle_05", money.GetComponent<Renderer>().material.GetTexture("_MainTex").name);
         Assert.Equal("210", Text("Label-Coin"));
         Do("wait 1.8");
-        SpriteRenderer a = Get<SpriteRenderer>("Coin-A");
-        bool hidden = false;
-        for (int i = 0; i < 20; i++) { Do("wait 0.0167"); hidden |= !a.enabled; }
-        Assert.True(hidden, "a coin blinks from 5 s");
+        SpriteRenderer a = Get<SpriteRenderer>("Coin-A"), coinC = Get<SpriteRenderer>("Coin-C");
+        for (int i = 0; i < 20 && a.enabled; i++) Do("wait 0.0167");
+        Assert.False(a.enabled, "a coin blinks from 5 s");
+        // Picked up while hidden, as the car does, then reused from the pool: it shows at once.
+        coinC.GetComponent<Coin>().RecycleThis();
+        coinC.gameObject.SetActive(true);
+        Assert.True(coinC.enabled);
         Do("wait 3");
         Assert.False(Active("Coin-A"));
     }

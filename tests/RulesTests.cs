@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using com.unity3d.player;
 using UnityEngine;
 using Xunit;
@@ -117,7 +116,7 @@ public class RulesTests
         Assert.Equal(0, panel.GetOrder("Button_DamageUp_N"));
         panel.SetLowstOrder("Button_DamageUp_N");
         Assert.Equal(5, panel.GetOrder("Button_DamageUp_N"));
-        Assert.Throws<KeyNotFoundException>(() => panel.GetWeightObject("Button_Missing_N"));
+        Assert.Null(panel.GetWeightObject("Button_Missing_N"));
         UnityEngine.Object.Destroy(panel.gameObject);
         Do("wait 0.1");
         Assert.Null(UIManager.instance.GetWightObj("Panel-Upgrade", "Image_BG_N"));
