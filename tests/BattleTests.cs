@@ -99,6 +99,7 @@ public class BattleTests
         for (int i = 0; i < 20 && a.enabled; i++) Do("wait 0.0167");
         Assert.False(a.enabled, "a coin blinks from 5 s");
         // Picked up while hidden, as the car does, then reused from the pool: it shows at once.
+        Assert.False(coinC.enabled);
         coinC.GetComponent<Coin>().RecycleThis();
         coinC.gameObject.SetActive(true);
         Assert.True(coinC.enabled);
