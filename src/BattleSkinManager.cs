@@ -27,7 +27,7 @@ public class BattleSkinManager : MonoBehaviour {
         // Destroys only the first object tagged "PlayerNormal". Destroy takes effect at the end of
         // the frame.
         if (GameObject.FindGameObjectWithTag("PlayerNormal")) {
-            normalCar = GameObject.FindGameObjectWithTag("PlayerNormal").gameObject;
+            normalCar = GameObject.FindGameObjectWithTag("PlayerNormal");
             Destroy(normalCar);
         }
         Instantiate(carArray[index], new Vector3(0, posY,0), Quaternion.identity);

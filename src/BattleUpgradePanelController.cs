@@ -23,13 +23,13 @@ public class BattleUpgradePanelController : MonoBehaviour
     /// </summary>
     private float[] COLOR_R = { 95f / 255f, 255f / 255f, 255f / 255f, 141f / 255f };
     private float[] COLOR_G = { 0xC3 / 255f, 102f / 255f, 0xBd / 255f, 255f / 255f };
-    private float[] COLOR_B = { 255f / 255f, 95f / 255f, 95f / 255f, (float)95 / (float)255 };
+    private float[] COLOR_B = { 255f / 255f, 95f / 255f, 95f / 255f, 95f / 255f };
     /// <summary>
     /// Darker divider-line tint per tab, indexed the same as COLOR_R/G/B.
     /// </summary>
-    private float[] COLOR_L_R = { (float)21 / (float)255, (float)21 / (float)255, (float)82 / (float)255, (float)39 / (float)255 };
-    private float[] COLOR_L_G = { 59f / 255f, (float)24 / (float)255, (float)57 / (float)255, (float)82 / (float)255 };
-    private float[] COLOR_L_B = { 82f / 255f, (float)21 / (float)255, (float)21 / (float)255, (float)21 / (float)255 };
+    private float[] COLOR_L_R = { 21f / 255f, 21f / 255f, 82f / 255f, 39f / 255f };
+    private float[] COLOR_L_G = { 59f / 255f, 24f / 255f, 57f / 255f, 82f / 255f };
+    private float[] COLOR_L_B = { 82f / 255f, 21f / 255f, 21f / 255f, 21f / 255f };
     private SpeedUpContro speedUpContro;//攻速升级界面
     private DamageUpController damageUpController;//攻击升级界面
     private OnLineCoinUpContro onLineCoinUpContro;//在线收益升级界面
@@ -269,7 +269,7 @@ public class BattleUpgradePanelController : MonoBehaviour
         InVisibleContianer();
 
         onLineCoinUpContro.gameObject.SetActive(true);
-        onLineCoinUpContro.GetComponent<OnLineCoinUpContro>().UpdatePanel(GamePoorManager._instance.OnLineUpCoser);
+        onLineCoinUpContro.UpdatePanel(GamePoorManager._instance.OnLineUpCoser);
         SetImageColor(COLOR_R[2], COLOR_G[2], COLOR_B[2]);
         SetLineColor(COLOR_L_R[2], COLOR_L_G[2], COLOR_L_B[2]);
         SetLogoColor(COLOR_R[2], COLOR_G[2], COLOR_B[2]);
@@ -289,7 +289,7 @@ public class BattleUpgradePanelController : MonoBehaviour
         InVisibleContianer();
 
         offLineCoinUpContro.gameObject.SetActive(true);
-        offLineCoinUpContro.GetComponent<OffLineCoinUpContro>().UpdatePanel(GamePoorManager._instance.OffLineUpCoser);
+        offLineCoinUpContro.UpdatePanel(GamePoorManager._instance.OffLineUpCoser);
         SetImageColor(COLOR_R[3], COLOR_G[3], COLOR_B[3]);
         SetLineColor(COLOR_L_R[3], COLOR_L_G[3], COLOR_L_B[3]);
         SetLogoColor(COLOR_R[3], COLOR_G[3], COLOR_B[3]);

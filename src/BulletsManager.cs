@@ -37,7 +37,7 @@ public class BulletsManager {
 	private void GamePreInitBullet()
 	{
 		for (int i = 0; i < pooledAmount; i++) {
-			GameObject bullet = GameObject.Instantiate(bulletPrefab) as GameObject;
+			GameObject bullet = GameObject.Instantiate(bulletPrefab);
 			bullet.SetActive(false);
 			bulletCacheList.Add(bullet);
 		}
@@ -64,7 +64,7 @@ public class BulletsManager {
 		// null is returned.
 		if(!lockPoolSize)
 		{
-			GameObject bullet = GameObject.Instantiate(bulletPrefab) as GameObject;
+			GameObject bullet = GameObject.Instantiate(bulletPrefab);
 			bulletCacheList.Add(bullet);
 			return bullet;
 		}

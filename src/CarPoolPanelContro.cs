@@ -69,8 +69,7 @@ public class CarPoolPanelContro : MonoBehaviour
                 animations[i].AnimationName = "set_shadow";
             }
         }
-        int res = GamePoorManager._instance.GetCarNumber();
-        carNumberLabel.text = res + "/" + carNumber;
+        carNumberLabel.text = GamePoorManager._instance.GetCarNumber() + "/" + carNumber;
     }
 
     private void CaculatePosX()
@@ -95,8 +94,7 @@ public class CarPoolPanelContro : MonoBehaviour
         float minDist = GamePoorManager.PARAMS_THOUSAND * GamePoorManager.PARAMS_TEN;
         for (int i = (int)GamePoorManager.PARAMS_ZERO; i < carNumber; i++)
         {
-            float scorllPosX2 = carScorollView.transform.localPosition.x;
-            float dist = Mathf.Abs(carCellPosXArray[i] - scorllPosX2);
+            float dist = Mathf.Abs(carCellPosXArray[i] - carScorollView.transform.localPosition.x);
             if (dist < minDist)
             {
                 minDist = dist;

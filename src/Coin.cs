@@ -48,7 +48,7 @@ public class Coin : MonoBehaviour
                 break;
 
             case ECoinType.E_CoinType_E:
-                coinNumber = (int)(GamePoorManager.PARAMS_HUNDRED);
+                coinNumber = (int)GamePoorManager.PARAMS_HUNDRED;
                 break;
         }
 
@@ -59,14 +59,14 @@ public class Coin : MonoBehaviour
     {
         // The int overload of Range excludes its upper bound; any result at or below zero makes x
         // negative.
-        bool isPositve = UnityEngine.Random.Range((int)-GamePoorManager.PARAMS_TWO, (int)GamePoorManager.PARAMS_TWO) > (int)GamePoorManager.PARAMS_ZERO ? false : true;
-        float xVelocity = UnityEngine.Random.Range((float)1.0f, (float)2.3f);
-        float yVelocity = UnityEngine.Random.Range((float)GamePoorManager.PARAMS_TWO, (float)GamePoorManager.PARAMS_THREE);
+        bool isPositve = UnityEngine.Random.Range(-GamePoorManager.PARAMS_TWO, GamePoorManager.PARAMS_TWO) > (int)GamePoorManager.PARAMS_ZERO ? false : true;
+        float xVelocity = UnityEngine.Random.Range(1.0f, 2.3f);
+        float yVelocity = UnityEngine.Random.Range((float)GamePoorManager.PARAMS_TWO, GamePoorManager.PARAMS_THREE);
 
         if (isPositve)
         {
             // x is scaled by PARAMS_MINUS_ONE.
-            xVelocity = (float)GamePoorManager.PARAMS_MINUS_ONE * xVelocity;
+            xVelocity = GamePoorManager.PARAMS_MINUS_ONE * xVelocity;
         }
 
         _rb2d.velocity = new Vector2(xVelocity, yVelocity);
@@ -106,7 +106,7 @@ public class Coin : MonoBehaviour
     void OnCollisionEnter2D(Collision2D collision)
     {
         // Each bounce keeps 70% of the x speed and scales y by PARAMS_THREE / PARAMS_TEN.
-        _rb2d.velocity = new Vector2(_rb2d.velocity.x * 0.7f, _rb2d.velocity.y * (float)GamePoorManager.PARAMS_THREE / GamePoorManager.PARAMS_TEN);
+        _rb2d.velocity = new Vector2(_rb2d.velocity.x * 0.7f, _rb2d.velocity.y * GamePoorManager.PARAMS_THREE / GamePoorManager.PARAMS_TEN);
     }
 
     private void ShowFlash()

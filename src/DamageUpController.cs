@@ -105,7 +105,7 @@ public class DamageUpController : MonoBehaviour
                 {
                     shakeAnimator.SetBool("Shake", true);
                     damageUpButton.enabled = true;
-                    damageUpButton.SetState(UIButtonColor.State.Normal, true); ;
+                    damageUpButton.SetState(UIButtonColor.State.Normal, true);
                 }
                 else
                 {
@@ -123,7 +123,7 @@ public class DamageUpController : MonoBehaviour
             {
                 shakeAnimator.SetBool("Shake", true);
                 damageUpButton.enabled = true;
-                damageUpButton.SetState(UIButtonColor.State.Normal, true); ;
+                damageUpButton.SetState(UIButtonColor.State.Normal, true);
             }
             else
             {

@@ -24,14 +24,14 @@ public class DiePanelContro : MonoBehaviour
         moveTween = GetComponent<TweenPosition>();
 
         // Both fields refer to the same Again-Reward object.
-        watchAdTransfrom = transform.Find("Again-Reward").transform;
-        againParent = transform.Find("Again-Reward").transform;
+        watchAdTransfrom = transform.Find("Again-Reward");
+        againParent = transform.Find("Again-Reward");
         againBtn = againParent.Find("Button-Again").GetComponent<UIButton>();
         fillContro = againBtn.transform.Find("Sprite-Fill").GetComponent<FillContro>();
         continueBtn = transform.Find("Button-Continue").GetComponent<UIButton>();
 
         countDownLabel = againParent.Find("Label-CountDown").GetComponent<UILabel>();
-        battleManager = (GameObject.FindGameObjectWithTag(GamePoorManager.TAG_BATTLE_CONTROLLER)).GetComponent<BattleManager>();
+        battleManager = GameObject.FindGameObjectWithTag(GamePoorManager.TAG_BATTLE_CONTROLLER).GetComponent<BattleManager>();
 
         againBtn.onClick.Add(new EventDelegate(OnAgainBtnClick));
         continueBtn.onClick.Add(new EventDelegate(OnContinueClick));

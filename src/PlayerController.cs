@@ -221,7 +221,6 @@ public class PlayerController : MonoBehaviour
         // clamps at 1, so a large product snaps to the target.
         Vector2 realmove = Vector3.Lerp(transform.position, targetPos, Time.deltaTime * playerMoveSmothing);
         float moveX = realmove.x - transform.position.x;
-        bool leftOrRight = (realmove.x - transform.position.x) > 0 ? true : false;
 
         transform.position = realmove;
         // Converts distance to degrees (d/r radians). Moving 0.1 on radius 0.885 turns about 6.5°,
@@ -254,8 +253,7 @@ public class PlayerController : MonoBehaviour
     bool CheckState(string animStateName, string layerName = "Base Layer")
     {
         int layerIndex = playerAnimator.GetLayerIndex(layerName);
-        bool rtn = playerAnimator.GetCurrentAnimatorStateInfo(layerIndex).IsName(animStateName);
-        return rtn;
+        return playerAnimator.GetCurrentAnimatorStateInfo(layerIndex).IsName(animStateName);
     }
 
     public bool isDraging()

@@ -20,9 +20,7 @@ public class SliderExpContro : MonoBehaviour {
         if (value == 0) { percentlabel.text = string.Empty; } else {
             // Truncates: 0.999 shows "99%". A value of exactly 0 shows an empty label instead of
             // "0%".
-            int progtingValue=(int)(value * 100);
-            string stringValue= progtingValue.ToString();
-            percentlabel.text = stringValue+"%";
+            percentlabel.text = (int)(value * 100) + "%";
         }
         sliderExp.value = value;
     }

@@ -65,7 +65,6 @@ public class StartPlayerContro : MonoBehaviour {
 		// Each frame covers deltaTime × 2 of the gap, about 3.3% at 60 fps.
 		Vector2 tragetPos = Vector3.Lerp (transform.position, endPos, Time.deltaTime * playerMoveSmothing);
 		float distance = tragetPos.x - transform.position.x;
-		bool isRight = tragetPos.x - transform.position.x > 0 ? true: false;
 		transform.position = tragetPos;
 		float angle = CaculatorAngle (distance, carWheelRadius);
 		RotateWheels (Vector3.back, angle);

@@ -11,7 +11,7 @@ public class UIBase : MonoBehaviour
 		// The search includes this root but skips inactive children, so hidden widgets ending in
 		// _N or _C are never registered. AddComponent runs their Awake at once, so
 		// UIManager.instance must already be set.
-		Transform[] componentsInChildren = base.transform.GetComponentsInChildren<Transform>();
+		Transform[] componentsInChildren = transform.GetComponentsInChildren<Transform>();
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			if (componentsInChildren[i].name.EndsWith("_N"))
@@ -27,14 +27,14 @@ public class UIBase : MonoBehaviour
 
 	public GameObject GetWeightObject(string weightName)
 	{
-		return UIManager.instance.GetWightObj(base.transform.name, weightName);
+		return UIManager.instance.GetWightObj(transform.name, weightName);
 	}
 
 	public UIBehaviour GetBehaviour(string weightName)
 	{
 		GameObject weightObject = GetWeightObject(weightName);
 		// A missing panel entry or an unknown name inside a registered panel yields null.
-		if ((bool)weightObject)
+		if (weightObject)
 		{
 			return weightObject.GetComponent<UIBehaviour>();
 		}
@@ -44,7 +44,7 @@ public class UIBase : MonoBehaviour
 	public void AddButtonListener(string weightName, UnityEngine.Events.UnityAction action)
 	{
 		UIBehaviour behaviour = GetBehaviour(weightName);
-		if ((bool)behaviour)
+		if (behaviour)
 		{
 			behaviour.AddButtonListener(action);
 		}
@@ -53,7 +53,7 @@ public class UIBase : MonoBehaviour
 	public void ChangeTextContent(string weightName, string textToChange)
 	{
 		UIBehaviour behaviour = GetBehaviour(weightName);
-		if ((bool)behaviour)
+		if (behaviour)
 		{
 			behaviour.ChangeTextContent(textToChange);
 		}
@@ -62,7 +62,7 @@ public class UIBase : MonoBehaviour
 	public void AddSliderValueChangeListener(string weightName, UnityEngine.Events.UnityAction<float> action)
 	{
 		UIBehaviour behaviour = GetBehaviour(weightName);
-		if ((bool)behaviour)
+		if (behaviour)
 		{
 			behaviour.AddSliderValueChangeListener(action);
 		}
@@ -71,7 +71,7 @@ public class UIBase : MonoBehaviour
 	public void SetOrder(string weightName, int order)
 	{
 		UIBehaviour behaviour = GetBehaviour(weightName);
-		if ((bool)behaviour)
+		if (behaviour)
 		{
 			behaviour.SetOrder(order);
 		}
@@ -80,7 +80,7 @@ public class UIBase : MonoBehaviour
 	public int GetOrder(string weightName)
 	{
 		UIBehaviour behaviour = GetBehaviour(weightName);
-		if ((bool)behaviour)
+		if (behaviour)
 		{
 			return behaviour.GetOrder();
 		}
@@ -91,7 +91,7 @@ public class UIBase : MonoBehaviour
 	public void SetTopestOrder(string weightName)
 	{
 		UIBehaviour behaviour = GetBehaviour(weightName);
-		if ((bool)behaviour)
+		if (behaviour)
 		{
 			behaviour.SetTopestOrder();
 		}
@@ -100,7 +100,7 @@ public class UIBase : MonoBehaviour
 	public void SetLowstOrder(string weightName)
 	{
 		UIBehaviour behaviour = GetBehaviour(weightName);
-		if ((bool)behaviour)
+		if (behaviour)
 		{
 			behaviour.SetLowstOrder();
 		}
@@ -109,7 +109,7 @@ public class UIBase : MonoBehaviour
 	public void AddDrag(string weightName, UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> action)
 	{
 		UIBehaviour behaviour = GetBehaviour(weightName);
-		if ((bool)behaviour)
+		if (behaviour)
 		{
 			behaviour.AddDragInterface(action);
 		}
@@ -118,7 +118,7 @@ public class UIBase : MonoBehaviour
 	public void AddBeginDrag(string weightName, UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> action)
 	{
 		UIBehaviour behaviour = GetBehaviour(weightName);
-		if ((bool)behaviour)
+		if (behaviour)
 		{
 			behaviour.AddBeginDragInterface(action);
 		}
@@ -127,7 +127,7 @@ public class UIBase : MonoBehaviour
 	public void AddPointClick(string weightName, UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> action)
 	{
 		UIBehaviour behaviour = GetBehaviour(weightName);
-		if ((bool)behaviour)
+		if (behaviour)
 		{
 			behaviour.AddPointClickInterface(action);
 		}
@@ -135,6 +135,6 @@ public class UIBase : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		UIManager.instance.UnRegistPanel(base.transform.name);
+		UIManager.instance.UnRegistPanel(transform.name);
 	}
 }

@@ -13,13 +13,13 @@ public class UIBehaviour : MonoBehaviour
 		UIBase componentInParent = transform.GetComponentInParent<UIBase>();
 		// Dictionary.Add throws if the panel already holds a widget of this name, so names ending
 		// in _N or _C must be unique within a panel.
-		UIManager.instance.RegistUIWeight(componentInParent.name, base.transform.name, base.gameObject);
+		UIManager.instance.RegistUIWeight(componentInParent.name, transform.name, gameObject);
 	}
 
 	public void AddButtonListener(UnityEngine.Events.UnityAction action)
 	{
-		Button component = base.transform.GetComponent<Button>();
-		if ((bool)component)
+		Button component = transform.GetComponent<Button>();
+		if (component)
 		{
 			component.onClick.AddListener(action);
 		}
@@ -27,8 +27,8 @@ public class UIBehaviour : MonoBehaviour
 
 	public void AddSliderValueChangeListener(UnityEngine.Events.UnityAction<float> action)
 	{
-		Slider component = base.transform.GetComponent<Slider>();
-		if ((bool)component)
+		Slider component = transform.GetComponent<Slider>();
+		if (component)
 		{
 			component.onValueChanged.AddListener(action);
 		}
@@ -36,8 +36,8 @@ public class UIBehaviour : MonoBehaviour
 
 	public void AddInputFieldEndEditListener(UnityEngine.Events.UnityAction<string> action)
 	{
-		InputField component = base.transform.GetComponent<InputField>();
-		if ((bool)component)
+		InputField component = transform.GetComponent<InputField>();
+		if (component)
 		{
 			component.onEndEdit.AddListener(action);
 		}
@@ -45,8 +45,8 @@ public class UIBehaviour : MonoBehaviour
 
 	public void AddInputFielValueChangedEditListener(UnityEngine.Events.UnityAction<string> action)
 	{
-		InputField component = base.transform.GetComponent<InputField>();
-		if ((bool)component)
+		InputField component = transform.GetComponent<InputField>();
+		if (component)
 		{
 			component.onValueChanged.AddListener(action);
 		}
@@ -54,8 +54,8 @@ public class UIBehaviour : MonoBehaviour
 
 	public void ChangeTextContent(string textToChange)
 	{
-		Text component = base.transform.GetComponent<Text>();
-		if ((bool)component)
+		Text component = transform.GetComponent<Text>();
+		if (component)
 		{
 			component.text = textToChange;
 		}
@@ -63,8 +63,8 @@ public class UIBehaviour : MonoBehaviour
 
 	public void ChangeImage(Sprite sprite)
 	{
-		Image component = base.transform.GetComponent<Image>();
-		if ((bool)component)
+		Image component = transform.GetComponent<Image>();
+		if (component)
 		{
 			component.sprite = sprite;
 		}

@@ -14,14 +14,14 @@ public class UISubManager : MonoBehaviour
 
 	private void Awake()
 	{
-		UIBase  componentInParent = base.transform.GetComponentInParent<UIBase>();
-		UIManager.instance.RegistUIWeight(componentInParent.name, base.transform.name, base.gameObject);
+		UIBase  componentInParent = transform.GetComponentInParent<UIBase>();
+		UIManager.instance.RegistUIWeight(componentInParent.name, transform.name, gameObject);
 
 		weights = new Dictionary<string, GameObject>();
 
 		// Only active descendants are found, including this object. An _S name that repeats
 		// anywhere below makes Add throw.
-		Transform[] componentsInChildren = base.transform.GetComponentsInChildren<Transform>();
+		Transform[] componentsInChildren = transform.GetComponentsInChildren<Transform>();
 
 		for(int i = 0; i < componentsInChildren.Length; i++)
 		{
@@ -55,7 +55,7 @@ public class UISubManager : MonoBehaviour
 		GameObject weightObject = GetChildWightObj(weightName);
 		// weightName must name an _S descendant that was found in Awake.
 		Button component = weightObject.GetComponent<Button>();
-		if ((bool)component)
+		if (component)
 		{
 			component.onClick.AddListener(action);
 		}
@@ -65,7 +65,7 @@ public class UISubManager : MonoBehaviour
 	{
 		GameObject weightObject = GetChildWightObj(weightName);
 		Slider component = weightObject.GetComponent<Slider>();
-		if ((bool)component)
+		if (component)
 		{
 			component.onValueChanged.AddListener(action);
 		}
@@ -77,8 +77,8 @@ public class UISubManager : MonoBehaviour
 	/// </summary>
 	public  void AddInputFieldEndEditListener(UnityEngine.Events.UnityAction<string> action)
 	{
-		InputField component = base.transform.GetComponent<InputField>();
-		if ((bool)component)
+		InputField component = transform.GetComponent<InputField>();
+		if (component)
 		{
 			component.onEndEdit.AddListener(action);
 		}
@@ -86,8 +86,8 @@ public class UISubManager : MonoBehaviour
 
 	public  void AddInputFielValueChangedEditListener(UnityEngine.Events.UnityAction<string> action)
 	{
-		InputField component = base.transform.GetComponent<InputField>();
-		if ((bool)component)
+		InputField component = transform.GetComponent<InputField>();
+		if (component)
 		{
 			component.onValueChanged.AddListener(action);
 		}
@@ -95,8 +95,8 @@ public class UISubManager : MonoBehaviour
 
 	public  void ChangeTextContent(string textToChange)
 	{
-		Text component = base.transform.GetComponent<Text>();
-		if ((bool)component)
+		Text component = transform.GetComponent<Text>();
+		if (component)
 		{
 			component.text = textToChange;
 		}
@@ -104,8 +104,8 @@ public class UISubManager : MonoBehaviour
 
 	public  void ChangeImage(Sprite sprite)
 	{
-		Image component = base.transform.GetComponent<Image>();
-		if ((bool)component)
+		Image component = transform.GetComponent<Image>();
+		if (component)
 		{
 			component.sprite = sprite;
 		}

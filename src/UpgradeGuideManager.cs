@@ -94,19 +94,19 @@ public class UpgradeGuideManager : MonoBehaviour {
     #region 缓存属性的操作
 
     private void ShowRightHand() {
-        rightHand.gameObject.SetActive(true);
+        rightHand.SetActive(true);
     }
 
     private void ShowLeftHand() {
-        leftHand.gameObject.SetActive(true);
+        leftHand.SetActive(true);
     }
 
     private void HidenRightHand() {
-        rightHand.gameObject.SetActive(false);
+        rightHand.SetActive(false);
     }
 
     private void HidenLeftHand() {
-        leftHand.gameObject.SetActive(false);
+        leftHand.SetActive(false);
     }
 
     private void ShowUpgradeBtn() {
