@@ -59,11 +59,11 @@ public class Coin : MonoBehaviour
     {
         // The int overload of Range excludes its upper bound; any result at or below zero makes x
         // negative.
-        bool isPositve = UnityEngine.Random.Range(-GamePoorManager.PARAMS_TWO, GamePoorManager.PARAMS_TWO) > (int)GamePoorManager.PARAMS_ZERO ? false : true;
+        bool isNegative = UnityEngine.Random.Range(-GamePoorManager.PARAMS_TWO, GamePoorManager.PARAMS_TWO) <= (int)GamePoorManager.PARAMS_ZERO;
         float xVelocity = UnityEngine.Random.Range(1.0f, 2.3f);
         float yVelocity = UnityEngine.Random.Range((float)GamePoorManager.PARAMS_TWO, GamePoorManager.PARAMS_THREE);
 
-        if (isPositve)
+        if (isNegative)
         {
             // x is scaled by PARAMS_MINUS_ONE.
             xVelocity = GamePoorManager.PARAMS_MINUS_ONE * xVelocity;

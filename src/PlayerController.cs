@@ -15,7 +15,7 @@ public class PlayerController : MonoBehaviour
 	float gamePrePlayerPosY = -3;
 	float gameBattlePlayerPosY = -4.549f;
 
-	UserInput pi;
+	UserInput userInput;
 	Wheel leftWheel;
 	Wheel rightWheel;
 	Vector3 leftTarget = new Vector3(-0.5f, 1f, 1f);
@@ -53,11 +53,11 @@ public class PlayerController : MonoBehaviour
             // frame.
             Physics2D.autoSimulation = false;
 
-            if (pi.isTouched || pi.isClickDown)
+            if (userInput.isTouched || userInput.isClickDown)
             {
                 if (canMove)
                 {
-                    MoothingMovePlayer(new Vector2(pi.currentPos.x, transform.position.y), playerMoveSmothing);
+                    MoothingMovePlayer(new Vector2(userInput.currentPos.x, transform.position.y), playerMoveSmothing);
                 }
                 if (canFire)
                 {
@@ -166,7 +166,7 @@ public class PlayerController : MonoBehaviour
     public void InitComponents()
     {
         // Throws if no object carries the "Input" tag or the battle-controller tag.
-        pi = GameObject.FindGameObjectWithTag("Input").GetComponent<UserInput>();
+        userInput = GameObject.FindGameObjectWithTag("Input").GetComponent<UserInput>();
         meshRenderer = GetComponent<MeshRenderer>();
         playerAnimator = GetComponent<Animator>();
         boxCollider = transform.GetComponents<BoxCollider2D>();
@@ -258,15 +258,15 @@ public class PlayerController : MonoBehaviour
 
     public bool isDraging()
     {
-        return pi.isTouched || pi.isClickDown;
+        return userInput.isTouched || userInput.isClickDown;
     }
     public bool isClickDown()
     {
-        return pi.isClickDown;
+        return userInput.isClickDown;
     }
     public bool isClickUp()
     {
-        return pi.isClickUp;
+        return userInput.isClickUp;
     }
 
     public void CaculateAnimSpeed()

@@ -63,9 +63,9 @@ public class StartPlayerContro : MonoBehaviour {
 	{
 		Vector2 endPos = new Vector2 (posX, transform.position.y);
 		// Each frame covers deltaTime × 2 of the gap, about 3.3% at 60 fps.
-		Vector2 tragetPos = Vector3.Lerp (transform.position, endPos, Time.deltaTime * playerMoveSmothing);
-		float distance = tragetPos.x - transform.position.x;
-		transform.position = tragetPos;
+		Vector2 targetPos = Vector3.Lerp (transform.position, endPos, Time.deltaTime * playerMoveSmothing);
+		float distance = targetPos.x - transform.position.x;
+		transform.position = targetPos;
 		float angle = CaculatorAngle (distance, carWheelRadius);
 		RotateWheels (Vector3.back, angle);
 	}

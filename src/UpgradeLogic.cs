@@ -5,11 +5,11 @@ public class UpgradeLogic
 {
 
     private UpgradeModel upgradeModel;
-    private UpgradeCtr transform;
+    private UpgradeCtr upgradeCtr;
 
-    public UpgradeLogic(UpgradeModel upgradeModelToSet,UpgradeCtr transformToSet) {
+    public UpgradeLogic(UpgradeModel upgradeModelToSet,UpgradeCtr upgradeCtrToSet) {
         upgradeModel = upgradeModelToSet;
-        transform = transformToSet;
+        upgradeCtr = upgradeCtrToSet;
         // Orders are read once, at construction. Later changes to button order are not seen.
         upgradeModel.SetInitBtnOrder(GetInitBtnOrders());
     }
@@ -17,10 +17,10 @@ public class UpgradeLogic
     public int[] GetInitBtnOrders() {
         // Slot order is speed, damage, online, offline, matching UpgradeModel.SetInitBtnOrder.
         int[] array=new int[4];
-        array[0] = transform.GetOrder("Button_SpeedUp_N");
-        array[1] = transform.GetOrder("Button_DamageUp_N");
-        array[2] = transform.GetOrder("Button_OnLineDegreenUp_N");
-        array[3] = transform.GetOrder("Button_OffLineDegreenUp_N");
+        array[0] = upgradeCtr.GetOrder("Button_SpeedUp_N");
+        array[1] = upgradeCtr.GetOrder("Button_DamageUp_N");
+        array[2] = upgradeCtr.GetOrder("Button_OnLineDegreenUp_N");
+        array[3] = upgradeCtr.GetOrder("Button_OffLineDegreenUp_N");
 
         return array;
     }
@@ -61,7 +61,7 @@ public class UpgradeLogic
         // The cast assumes a pointer event. Any other event data throws InvalidCastException.
         PointerEventData ptdata = (PointerEventData)eventData;
         // Places the controller's object at the pointer's screen position.
-        transform.transform.position = ptdata.position;
+        upgradeCtr.transform.position = ptdata.position;
     }
 
    
