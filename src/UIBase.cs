@@ -25,61 +25,61 @@ public class UIBase : MonoBehaviour
 		}
 	}
 
-	public GameObject GetWeightObject(string weightName)
+	public GameObject GetWidgetObject(string widgetName)
 	{
-		return UIManager.instance.GetWightObj(transform.name, weightName);
+		return UIManager.instance.GetWidgetObj(transform.name, widgetName);
 	}
 
-	public UIBehaviour GetBehaviour(string weightName)
+	public UIBehaviour GetBehaviour(string widgetName)
 	{
-		GameObject weightObject = GetWeightObject(weightName);
+		GameObject widgetObject = GetWidgetObject(widgetName);
 		// A missing panel entry or an unknown name inside a registered panel yields null.
-		if (weightObject)
+		if (widgetObject)
 		{
-			return weightObject.GetComponent<UIBehaviour>();
+			return widgetObject.GetComponent<UIBehaviour>();
 		}
 		return null;
 	}
 
-	public void AddButtonListener(string weightName, UnityEngine.Events.UnityAction action)
+	public void AddButtonListener(string widgetName, UnityEngine.Events.UnityAction action)
 	{
-		UIBehaviour behaviour = GetBehaviour(weightName);
+		UIBehaviour behaviour = GetBehaviour(widgetName);
 		if (behaviour)
 		{
 			behaviour.AddButtonListener(action);
 		}
 	}
 
-	public void ChangeTextContent(string weightName, string textToChange)
+	public void ChangeTextContent(string widgetName, string textToChange)
 	{
-		UIBehaviour behaviour = GetBehaviour(weightName);
+		UIBehaviour behaviour = GetBehaviour(widgetName);
 		if (behaviour)
 		{
 			behaviour.ChangeTextContent(textToChange);
 		}
 	}
 
-	public void AddSliderValueChangeListener(string weightName, UnityEngine.Events.UnityAction<float> action)
+	public void AddSliderValueChangeListener(string widgetName, UnityEngine.Events.UnityAction<float> action)
 	{
-		UIBehaviour behaviour = GetBehaviour(weightName);
+		UIBehaviour behaviour = GetBehaviour(widgetName);
 		if (behaviour)
 		{
 			behaviour.AddSliderValueChangeListener(action);
 		}
 	}
 
-	public void SetOrder(string weightName, int order)
+	public void SetOrder(string widgetName, int order)
 	{
-		UIBehaviour behaviour = GetBehaviour(weightName);
+		UIBehaviour behaviour = GetBehaviour(widgetName);
 		if (behaviour)
 		{
 			behaviour.SetOrder(order);
 		}
 	}
 
-	public int GetOrder(string weightName)
+	public int GetOrder(string widgetName)
 	{
-		UIBehaviour behaviour = GetBehaviour(weightName);
+		UIBehaviour behaviour = GetBehaviour(widgetName);
 		if (behaviour)
 		{
 			return behaviour.GetOrder();
@@ -88,45 +88,45 @@ public class UIBase : MonoBehaviour
 		return 0;
 	}
 
-	public void SetTopestOrder(string weightName)
+	public void SetTopestOrder(string widgetName)
 	{
-		UIBehaviour behaviour = GetBehaviour(weightName);
+		UIBehaviour behaviour = GetBehaviour(widgetName);
 		if (behaviour)
 		{
 			behaviour.SetTopestOrder();
 		}
 	}
 
-	public void SetLowstOrder(string weightName)
+	public void SetLowstOrder(string widgetName)
 	{
-		UIBehaviour behaviour = GetBehaviour(weightName);
+		UIBehaviour behaviour = GetBehaviour(widgetName);
 		if (behaviour)
 		{
 			behaviour.SetLowstOrder();
 		}
 	}
 
-	public void AddDrag(string weightName, UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> action)
+	public void AddDrag(string widgetName, UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> action)
 	{
-		UIBehaviour behaviour = GetBehaviour(weightName);
+		UIBehaviour behaviour = GetBehaviour(widgetName);
 		if (behaviour)
 		{
 			behaviour.AddDragInterface(action);
 		}
 	}
 
-	public void AddBeginDrag(string weightName, UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> action)
+	public void AddBeginDrag(string widgetName, UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> action)
 	{
-		UIBehaviour behaviour = GetBehaviour(weightName);
+		UIBehaviour behaviour = GetBehaviour(widgetName);
 		if (behaviour)
 		{
 			behaviour.AddBeginDragInterface(action);
 		}
 	}
 
-	public void AddPointClick(string weightName, UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> action)
+	public void AddPointClick(string widgetName, UnityEngine.Events.UnityAction<UnityEngine.EventSystems.BaseEventData> action)
 	{
-		UIBehaviour behaviour = GetBehaviour(weightName);
+		UIBehaviour behaviour = GetBehaviour(widgetName);
 		if (behaviour)
 		{
 			behaviour.AddPointClickInterface(action);

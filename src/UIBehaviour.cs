@@ -13,7 +13,7 @@ public class UIBehaviour : MonoBehaviour
 		UIBase componentInParent = transform.GetComponentInParent<UIBase>();
 		// Dictionary.Add throws if the panel already holds a widget of this name, so names ending
 		// in _N or _C must be unique within a panel.
-		UIManager.instance.RegistUIWeight(componentInParent.name, transform.name, gameObject);
+		UIManager.instance.RegistUIWidget(componentInParent.name, transform.name, gameObject);
 	}
 
 	public void AddButtonListener(UnityEngine.Events.UnityAction action)

@@ -9,48 +9,48 @@ public class UIManager : MonoBehaviour
 	/// Maps panel name to widget name to object. UIBehaviour and UISubManager fill it during their
 	/// Awake.
 	/// </summary>
-	private Dictionary<string, Dictionary<string, GameObject>> weights;
+	private Dictionary<string, Dictionary<string, GameObject>> widgets;
 
 	private void Awake()
 	{
 		// The last UIManager to wake becomes the instance, and it must wake before any panel's
 		// UIBase.
 		instance = this;
-		weights = new Dictionary<string, Dictionary<string, GameObject>>();
+		widgets = new Dictionary<string, Dictionary<string, GameObject>>();
 	}
 
-	public void RegistUIWeight(string panelName, string weightName, GameObject weightObj)
+	public void RegistUIWidget(string panelName, string widgetName, GameObject widgetObj)
 	{
-		if (!weights.ContainsKey(panelName))
+		if (!widgets.ContainsKey(panelName))
 		{
-			weights[panelName] = new Dictionary<string, GameObject>();
+			widgets[panelName] = new Dictionary<string, GameObject>();
 		}
-		weights[panelName].Add(weightName, weightObj);
+		widgets[panelName].Add(widgetName, widgetObj);
 	}
 
-	public void UnRegistWeight(string panelName, string weightName)
+	public void UnRegistWidget(string panelName, string widgetName)
 	{
-		if (weights.ContainsKey(panelName) && weights[panelName].ContainsKey(weightName))
+		if (widgets.ContainsKey(panelName) && widgets[panelName].ContainsKey(widgetName))
 		{
-			weights[panelName].Remove(weightName);
+			widgets[panelName].Remove(widgetName);
 		}
 	}
 
 	//注销面板
 	public void UnRegistPanel(string panelName)
 	{
-		if (weights.ContainsKey(panelName))
+		if (widgets.ContainsKey(panelName))
 		{
-			weights[panelName].Clear();
-			weights.Remove(panelName);
+			widgets[panelName].Clear();
+			widgets.Remove(panelName);
 		}
 	}
 
-	public GameObject GetWightObj(string panelName, string weightName)
+	public GameObject GetWidgetObj(string panelName, string widgetName)
 	{
-		if (weights.ContainsKey(panelName) && weights[panelName].ContainsKey(weightName))
+		if (widgets.ContainsKey(panelName) && widgets[panelName].ContainsKey(widgetName))
 		{
-			return weights[panelName][weightName];
+			return widgets[panelName][widgetName];
 		}
 
 		return null;

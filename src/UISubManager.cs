@@ -5,19 +5,19 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 /// <summary>
 /// Handles a widget ending in _C. It registers in its panel like an _N widget and also indexes its
-/// own _S descendants. Those descendants are reached only through GetChildWightObj, not through
+/// own _S descendants. Those descendants are reached only through GetChildWidgetObj, not through
 /// UIManager.
 /// </summary>
 public class UISubManager : MonoBehaviour
 {
-	private Dictionary<string, GameObject> weights;
+	private Dictionary<string, GameObject> widgets;
 
 	private void Awake()
 	{
 		UIBase  componentInParent = transform.GetComponentInParent<UIBase>();
-		UIManager.instance.RegistUIWeight(componentInParent.name, transform.name, gameObject);
+		UIManager.instance.RegistUIWidget(componentInParent.name, transform.name, gameObject);
 
-		weights = new Dictionary<string, GameObject>();
+		widgets = new Dictionary<string, GameObject>();
 
 		// Only active descendants are found, including this object. An _S name that repeats
 		// anywhere below makes Add throw.
@@ -27,44 +27,44 @@ public class UISubManager : MonoBehaviour
 		{
 			if(componentsInChildren[i].name.EndsWith("_S"))
 			{
-				weights.Add(componentsInChildren[i].name, componentsInChildren[i].gameObject);
+				widgets.Add(componentsInChildren[i].name, componentsInChildren[i].gameObject);
 			}
 		}
 	}
 
-	public GameObject GetChildWightObj(string weightName)
+	public GameObject GetChildWidgetObj(string widgetName)
 	{
-		if(weights.ContainsKey(weightName))
+		if(widgets.ContainsKey(widgetName))
 		{
-			return weights[weightName];
+			return widgets[widgetName];
 		}
 		return null;
 	}
 
 	private void OnDestroy()
 	{
-		if(weights != null)
+		if(widgets != null)
 		{
-			weights.Clear();
-			weights = null;
+			widgets.Clear();
+			widgets = null;
 		}
 	}
 
-	public  void AddButtonListener(string weightName, UnityEngine.Events.UnityAction action)
+	public  void AddButtonListener(string widgetName, UnityEngine.Events.UnityAction action)
 	{
-		GameObject weightObject = GetChildWightObj(weightName);
-		// weightName must name an _S descendant that was found in Awake.
-		Button component = weightObject.GetComponent<Button>();
+		GameObject widgetObject = GetChildWidgetObj(widgetName);
+		// widgetName must name an _S descendant that was found in Awake.
+		Button component = widgetObject.GetComponent<Button>();
 		if (component)
 		{
 			component.onClick.AddListener(action);
 		}
 	}
 
-	public  void AddSliderValueChangeListener(string weightName, UnityEngine.Events.UnityAction<float> action)
+	public  void AddSliderValueChangeListener(string widgetName, UnityEngine.Events.UnityAction<float> action)
 	{
-		GameObject weightObject = GetChildWightObj(weightName);
-		Slider component = weightObject.GetComponent<Slider>();
+		GameObject widgetObject = GetChildWidgetObj(widgetName);
+		Slider component = widgetObject.GetComponent<Slider>();
 		if (component)
 		{
 			component.onValueChanged.AddListener(action);

@@ -13,8 +13,8 @@ public class ExamplesTests
     {
         Start("examples", () => PlayerPrefs.SetInt("playerCoinNumber", 10));
         UpgradeCtr panel = Get<UpgradeCtr>("Panel-Upgrade");
-        Assert.Same(Find("Panel-Upgrade/Image_BG_N"), panel.GetWeightObject("Image_BG_N"));
-        Assert.Same(Find("Group_Info_C/Text_Title_S"), panel.GetWeightObject("Group_Info_C").GetComponent<UISubManager>().GetChildWightObj("Text_Title_S"));
+        Assert.Same(Find("Panel-Upgrade/Image_BG_N"), panel.GetWidgetObject("Image_BG_N"));
+        Assert.Same(Find("Group_Info_C/Text_Title_S"), panel.GetWidgetObject("Group_Info_C").GetComponent<UISubManager>().GetChildWidgetObj("Text_Title_S"));
 
         Do("wait 0.1", "tap Button_SpeedUp_N");
         Assert.Equal("4RPS", Text("Panel-UpgradeTabs/Sprite-BottomBg/Container-SpeedUp/Label-FireSpeedNumber"));

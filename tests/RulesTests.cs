@@ -116,9 +116,9 @@ public class RulesTests
         Assert.Equal(0, panel.GetOrder("Button_DamageUp_N"));
         panel.SetLowstOrder("Button_DamageUp_N");
         Assert.Equal(5, panel.GetOrder("Button_DamageUp_N"));
-        Assert.Null(panel.GetWeightObject("Button_Missing_N"));
+        Assert.Null(panel.GetWidgetObject("Button_Missing_N"));
         UnityEngine.Object.Destroy(panel.gameObject);
         Do("wait 0.1");
-        Assert.Null(UIManager.instance.GetWightObj("Panel-Upgrade", "Image_BG_N"));
+        Assert.Null(UIManager.instance.GetWidgetObj("Panel-Upgrade", "Image_BG_N"));
     }
 }
