@@ -26,8 +26,8 @@ public class BattleSkinManager : MonoBehaviour {
     public void SpawnNormalCar(int index) {
         // Destroys only the first object tagged "PlayerNormal". Destroy takes effect at the end of
         // the frame.
-        if (GameObject.FindGameObjectWithTag("PlayerNormal")) {
-            normalCar = GameObject.FindGameObjectWithTag("PlayerNormal");
+        if (GameObject.FindGameObjectWithTag(GamePoorManager.TAG_PLAYER)) {
+            normalCar = GameObject.FindGameObjectWithTag(GamePoorManager.TAG_PLAYER);
             Destroy(normalCar);
         }
         Instantiate(carArray[index], new Vector3(0, posY,0), Quaternion.identity);
