@@ -6,8 +6,8 @@ using UnityEngine;
 public class CoinPanelContro : MonoBehaviour
 {
     /// <summary>
-    /// Bump size per remaining frame: with 4 frames the scale peaks at 1.19 and falls by 0.0475
-    /// each frame until the frame count reaches 1, then goes back to 1.
+    /// Bump size per remaining frame: the bump starts at 1.0475, peaks at 1.1425 with 3 frames
+    /// left and falls by 0.0475 each frame until the frame count reaches 1, then goes back to 1.
     /// </summary>
     const float SCALE_FACTORY = 0.0475f;//面板每帧放大倍数
     private UILabel coinText;//金币数目

@@ -151,7 +151,7 @@ public class OffLineCoinUpContro : MonoBehaviour {
     }
 
     /// <summary>
-    /// Gain degree 1.25 gives 25%. Values that are not multiples of ten get one added, to make up
+    /// Gain degree 1.3 gives 30%. Values that are not multiples of ten get one added, to make up
     /// for float truncation, so 1.29999 gives 29 then 30.
     /// </summary>
     private void UpdatePanelText() {

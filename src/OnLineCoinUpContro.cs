@@ -98,7 +98,7 @@ public class OnLineCoinUpContro : MonoBehaviour {
     }
 
     /// <summary>
-    /// 1.25 gives 25%. Values off a multiple of ten are bumped by one, so a truncated 19 shows as
+    /// 1.3 gives 30%. Values off a multiple of ten are bumped by one, so a truncated 19 shows as
     /// 20.
     /// </summary>
     private void UpdatePanelText() {
