@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Harness;
 
-// J18-J31: the battle in the main scene. The death, win and theme panels, the shakes and the
+// The battle in the main scene. The death, win and theme panels, the shakes and the
 // effects have no caller in this code, so the tests make that call as the caller would.
 public class BattleTests
 {

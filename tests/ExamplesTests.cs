@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Harness;
 
-// J32-J37: the examples scene.
+// The examples scene.
 public class ExamplesTests
 {
     [Fact]

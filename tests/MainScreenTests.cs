@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Harness;
 
-// J4-J17: the main screen of scene main, before the battle.
+// The main screen of scene main, before the battle.
 public class MainScreenTests
 {
     // The saved time as if the player left the game minutes ago.
@@ -167,7 +167,7 @@ public class MainScreenTests
         Assert.Equal(-5, Find("Panel-BattleUpgrade").transform.position.y, 1);
     }
 
-    // J10-J13: one coin buys one upgrade; the offline coin collected after it is still short of the new price.
+    // Each upgrade tab: one coin buys one upgrade; the offline coin collected after it is still short of the new price.
     [Theory]
     [InlineData("Button-Speed", "Container-SpeedUp", "Label-FireSpeedNumber", "5RPS", "speedUpCoser")]
     [InlineData("Button-Fire", "Container-DamageUp", "Label-DamageNumber", "20%", "damageUpCoser")]

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Harness;
 
-// J1-J3: the splash and start scenes.
+// The splash and start scenes.
 public class StartTests
 {
     [Fact]
