@@ -16,17 +16,17 @@ public class Bullets : MonoBehaviour {
 		 
 	public void BulletMove()
 	{
-		Vector2 temptran;
-		temptran = this.transform.position;
-		if (temptran.y >= 9f)
+		Vector2 pos;
+		pos = this.transform.position;
+		if (pos.y >= 9f)
 		{
 			this.gameObject.SetActive(false);
 			bulletInfo.mBulletManager.PushBulletToAliveList(this.gameObject);
 		}
         // Eases x toward targetPosX; at 60 fps the factor is 15/60, so a quarter of the gap closes
         // each frame.
-        temptran.x = Mathf.Lerp(temptran.x, bulletInfo.targetPosX, Time.deltaTime * 15f);
-        this.transform.position = temptran;
+        pos.x = Mathf.Lerp(pos.x, bulletInfo.targetPosX, Time.deltaTime * 15f);
+        this.transform.position = pos;
 		this.transform.Translate(Vector3.up * bulletInfo.moveSpeed * Time.deltaTime);
 	}
 
