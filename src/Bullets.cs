@@ -16,8 +16,7 @@ public class Bullets : MonoBehaviour {
 		 
 	public void BulletMove()
 	{
-		Vector2 pos;
-		pos = this.transform.position;
+		Vector2 pos = this.transform.position;
 		if (pos.y >= 9f)
 		{
 			this.gameObject.SetActive(false);

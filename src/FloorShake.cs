@@ -74,7 +74,6 @@ public class FloorShake : MonoBehaviour
             pos.x = UnityEngine.Random.Range(-Mathf.Abs(shakeDir.x) * factor, Mathf.Abs(shakeDir.x) * factor);
             pos.y = UnityEngine.Random.Range(-Mathf.Abs(shakeDir.y) * factor, Mathf.Abs(shakeDir.y) * factor);
 
-            pos.z = GamePoorManager.PARAMS_ZERO;
             // Offsets accumulate from frame to frame, so the floor wanders until Stop pulls it
             // back.
             transform.localPosition = transform.localPosition + pos;
